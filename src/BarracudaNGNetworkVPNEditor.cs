@@ -1,7 +1,6 @@
 using Daldevel.RemoteDesktopManager.AddOn;
 using Daldevel.RemoteDesktopManager.AddOn.Controls;
 using Microsoft.Win32;
-using RemoteDesktopManager.AddOn.VPNAddOn.Properties;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

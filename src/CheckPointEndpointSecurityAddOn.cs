@@ -1,5 +1,4 @@
 using Daldevel.RemoteDesktopManager.AddOn;
-using RemoteDesktopManager.AddOn.VPNAddOn.Properties;
 using System;
 using System.Diagnostics;
 using System.Drawing;

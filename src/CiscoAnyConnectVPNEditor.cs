@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using RemoteDesktopManager.AddOn.VPNAddOn.Properties;
 using Daldevel.RemoteDesktopManager.AddOn.Controls;
 
 namespace RemoteDesktopManager.AddOn.VPNAddOn

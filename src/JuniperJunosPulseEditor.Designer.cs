@@ -4,7 +4,7 @@ using System.Windows.Forms;
 namespace RemoteDesktopManager.AddOn.VPNAddOn
 {
 	[System.ComponentModel.ToolboxItem(false)]
-	public class JuniperJunosPulseEditor : System.Windows.Forms.UserControl, RemoteDesktopManager.AddOn.VPNAddOn.IVPNEditorUserControl3, RemoteDesktopManager.AddOn.VPNAddOn.IVPNEditorUserControl2, RemoteDesktopManager.AddOn.VPNAddOn.IVPNEditorUserControl
+	public class JuniperJunosPulseEditor : System.Windows.Forms.UserControl, IVPNEditorUserControl3, IVPNEditorUserControl2, IVPNEditorUserControl
 	{
 		private SessionAddOnEditMode mode;
 		private System.Windows.Forms.PictureBox pictureBoxA;
