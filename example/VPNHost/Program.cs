@@ -109,7 +109,7 @@ namespace VPNHost
             editor.SetControlStates();
 
             Control control = (Control)editor;
-            Form form = new Form { Text = editor.DefaultName, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink };
+            Form form = new Form { Text = editor.DefaultName };
             FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, AutoSize = true, FlowDirection = FlowDirection.RightToLeft };
             Button cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
             Button ok = new Button { Text = "OK" };
@@ -124,7 +124,7 @@ namespace VPNHost
             buttons.Controls.Add(cancel);
             buttons.Controls.Add(ok);
             control.Dock = DockStyle.Fill;
-            form.MinimumSize = new Size(control.Width + 20, control.Height + 80);
+            form.ClientSize = new Size(control.Width, control.Height + 40);
             form.Controls.Add(control);
             form.Controls.Add(buttons);
             form.AcceptButton = ok;
