@@ -110,7 +110,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             ProcessArgumentBuilder argumentBuilder = new ProcessArgumentBuilder("-");
             argumentBuilder.AddSwitch("c");
             // The profile name is always passed and quoted, even when it is empty.
-            argumentBuilder.AddSwitchAndPathValue("-n", ProcessArgumentBuilder.QuoteString(configuration.ProfileName));
+            argumentBuilder.AddSwitchAndPathValue("n", ProcessArgumentBuilder.QuoteString(configuration.ProfileName));
 
             if (string.IsNullOrEmpty(configuration.UserName) == false)
             {
@@ -124,7 +124,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             // command line stays fixed.
             if (configuration.AlwaysAskForLocalPassword)
             {
-                argumentBuilder.AddValue("(-aa");
+                argumentBuilder.AddValue("-aa");
             }
 
             if (string.IsNullOrEmpty(configuration.ServerPassword) == false)
@@ -133,7 +133,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             }
             if (configuration.AlwaysAskForServerPassword)
             {
-                argumentBuilder.AddValue("(-pp");
+                argumentBuilder.AddValue("-pp");
             }
             if (configuration.HideVPN)
             {

@@ -70,7 +70,16 @@ namespace VPNHost
 
                     return 0;
                 case "close":
-                    Console.WriteLine("close: " + selected.Close(field ?? selected.GetHost(xml), xml));
+                    try
+                    {
+                        Console.WriteLine("close: " + selected.Close(field ?? selected.GetHost(xml), xml));
+                    }
+                    catch (Exception exception)
+                    {
+                        // The host reports an add-on's failure instead of ending with it.
+                        Console.WriteLine("close failed: " + exception.Message);
+                    }
+
                     return 0;
                 case "get":
                     if (field == "host") Console.WriteLine(selected.GetHost(xml));

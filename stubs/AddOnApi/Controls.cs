@@ -7,11 +7,9 @@ namespace Daldevel.RemoteDesktopManager.AddOn.Controls
 {
     public class PasswordTextBox : TextBox
     {
-        private const char MASK = '*';
-
         public PasswordTextBox()
         {
-            PasswordChar = MASK;
+            UseSystemPasswordChar = true;
         }
 
         public static bool AllowRevealPassword
@@ -21,7 +19,7 @@ namespace Daldevel.RemoteDesktopManager.AddOn.Controls
 
         public bool IsRevealed
         {
-            get { return PasswordChar != MASK; }
+            get { return !UseSystemPasswordChar; }
         }
 
         public string Password
@@ -32,7 +30,7 @@ namespace Daldevel.RemoteDesktopManager.AddOn.Controls
 
         public void Toggle()
         {
-            PasswordChar = IsRevealed ? MASK : '\0';
+            UseSystemPasswordChar = IsRevealed;
         }
     }
 

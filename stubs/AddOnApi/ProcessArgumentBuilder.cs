@@ -16,17 +16,7 @@ namespace RemoteDesktopManager.AddOn
 
         public static string QuoteString(string value)
         {
-            if (!value.StartsWith("\""))
-            {
-                value = "\"" + value;
-            }
-
-            if (!value.EndsWith("\""))
-            {
-                value = value + "\"";
-            }
-
-            return value;
+            return (value.StartsWith("\"") ? string.Empty : "\"") + value + (value.EndsWith("\"") ? string.Empty : "\"");
         }
 
         public void AddPathValue(string value)

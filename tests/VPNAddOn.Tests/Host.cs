@@ -1,7 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
+using System.Windows.Forms;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -64,6 +66,64 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn.Tests
 
             Thread.Sleep(100);
             return File.ReadAllLines(log);
+        }
+
+        /// <summary>
+        /// The editor as the host prepares it: UseCredentialRepository where the editor has it,
+        /// then RefreshVPNList, LoadInControls and SetControlStates.
+        /// </summary>
+        public static IVPNEditorUserControl Editor(BaseVPNAddOn3 addOn, string xml, SessionAddOnEditMode mode = SessionAddOnEditMode.Default, bool useCredentialRepository = false)
+        {
+            IVPNEditorUserControl editor = addOn.CreateEditor();
+            if (editor is IVPNEditorUserControl3)
+            {
+                ((IVPNEditorUserControl3)editor).UseCredentialRepository = useCredentialRepository;
+            }
+
+            editor.RefreshVPNList();
+            editor.LoadInControls(xml, mode);
+            editor.SetControlStates();
+            return editor;
+        }
+
+        public static T Find<T>(IVPNEditorUserControl editor, string name) where T : Control
+        {
+            return (T)((Control)editor).Controls.Find(name, true).Single();
+        }
+
+        /// <summary>
+        /// Each reveal button shows its password box's text, and hides it again on the next click.
+        /// </summary>
+        public static void AssertReveals(IVPNEditorUserControl editor, params string[] buttonsAndBoxes)
+        {
+            MethodInfo onClick = typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance);
+            for (int i = 0; i < buttonsAndBoxes.Length; i += 2)
+            {
+                Control button = Find<Control>(editor, buttonsAndBoxes[i]);
+                TextBox box = Find<TextBox>(editor, buttonsAndBoxes[i + 1]);
+                Assert.True(box.UseSystemPasswordChar, buttonsAndBoxes[i + 1]);
+                onClick.Invoke(button, new object[] { EventArgs.Empty });
+                Assert.False(box.UseSystemPasswordChar, buttonsAndBoxes[i + 1]);
+                onClick.Invoke(button, new object[] { EventArgs.Empty });
+                Assert.True(box.UseSystemPasswordChar, buttonsAndBoxes[i + 1]);
+            }
+        }
+
+        /// <summary>
+        /// Every public setting of the two configurations is the same; the encrypted forms, whose
+        /// text changes with each encryption, are compared through their plain properties.
+        /// </summary>
+        public static void AssertSameSettings(object expected, object actual)
+        {
+            foreach (PropertyInfo property in expected.GetType().GetProperties())
+            {
+                if (!property.Name.StartsWith("Encrypted") && !property.Name.StartsWith("Safe"))
+                {
+                    object want = property.GetValue(expected, null);
+                    object got = property.GetValue(actual, null);
+                    Assert.True(Equals(want, got), property.Name + ": expected " + want + ", got " + got);
+                }
+            }
         }
 
         public void Dispose()
