@@ -179,9 +179,9 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             config.ConnectAnywayAuthenticationMode = (CiscoAnyConnectVPNConfiguration.CiscoAnyConnectConnectAnywayAuthenticationMode)cbConnectAnywayMode.SelectedIndex;
             config.ConnectAnywayAuthenticationWindow = (CiscoAnyConnectVPNConfiguration.CiscoAnyConnectConnectAnywayAuthenticationMode)cbWindowConfirmationConnectAnyway.SelectedIndex;
             config.SecondPasswordMode = (CiscoAnyConnectVPNConfiguration.CiscoAnyConnectSecondPasswordMode)cbSecondPassword.SelectedIndex;
-            // The device number is kept only while its box is visible, which SetControlStates ties
-            // to the second password mode; for index 0 or 4 it is saved as 0.
-            config.SecondPasswordDeviceNumber = numSecondPasswordModeDeviceNumber.Visible ? (int)numSecondPasswordModeDeviceNumber.Value : 0;
+            // The device number is kept only for the second password modes that SetControlStates
+            // shows its box for; for index 0 or 4 it is saved as 0.
+            config.SecondPasswordDeviceNumber = cbSecondPassword.SelectedIndex != 0 && cbSecondPassword.SelectedIndex != 4 ? (int)numSecondPasswordModeDeviceNumber.Value : 0;
             config.AfterSecondPasswordWaitTime = (int)numAfterSecondPasswordWaitTime.Value;
             config.SpecifyGroupNumber = chkSpecifyGroupNumber.Checked;
             // The group number is saved as 0 when the option is unchecked, so reloading shows 0

@@ -166,9 +166,9 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 				return null;
 			}
 
-			// With a "-" prefix, a switch written as "-k" is emitted with a doubled dash, e.g.
-			// "--k".
-			ProcessArgumentBuilder arguments = new ProcessArgumentBuilder("-");
+			// Built with an empty switch prefix, since each switch below carries its own dash, e.g.
+			// "-k".
+			ProcessArgumentBuilder arguments = new ProcessArgumentBuilder(string.Empty);
 			string path;
 
 			// Does it use the Fortinet VPN or the Fortinet SSLVPN?

@@ -37,7 +37,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 			string path = AddOnServices.ExpandVariables(configuration.ExecutableFileName);
 
 			// The close process is started and not waited for; true only means it was launched.
-			Process.Start(path, configuration.CloseArguments);
+			Process.Start(path, ReplaceVariables(configuration, configuration.CloseArguments));
 			return true;
 		}
 		#endregion
@@ -102,7 +102,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 
 			string path = AddOnServices.ExpandVariables(configuration.ExecutableFileName);
 			// The started process is returned to the caller so it can be tracked.
-			Process process = Process.Start(path, configuration.OpenArguments);
+			Process process = Process.Start(path, ReplaceVariables(configuration, configuration.OpenArguments));
 
 			if (configuration.WaitInterval > 0)
 			{
@@ -112,6 +112,16 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 			}
 
 			return new VPNOpenResult(true, configuration.Name, process);
+		}
+		#endregion
+
+		/// <summary>
+		/// Puts the saved credentials in place of the variables that the editor offers the user.
+		/// </summary>
+		private static string ReplaceVariables(GenericVPNConfiguration configuration, string arguments)
+		#region Declaration
+		{
+			return arguments.Replace("$USERNAME$", configuration.UserName).Replace("$DOMAIN$", configuration.Domain).Replace("$HOST$", configuration.Name).Replace("$PASSWORD$", configuration.Password);
 		}
 		#endregion
 

@@ -9,7 +9,7 @@ using System.Windows.Forms;
 namespace RemoteDesktopManager.AddOn.VPNAddOn
 {
     [ToolboxItem(false)]
-    public partial class GenericVPNEditor : UserControl, IVPNEditorUserControl2
+    public partial class GenericVPNEditor : UserControl, IVPNEditorUserControl3
     {
         /// <summary>
         /// Edits one generic VPN entry: the executable, open and close arguments, wait interval,

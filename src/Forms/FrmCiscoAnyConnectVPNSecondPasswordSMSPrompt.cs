@@ -26,6 +26,8 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn.Forms
         {
             InitializeComponent();
             this.configuration = configuration;
+            // OK stays disabled until a code is typed.
+            SetControlStates();
         }
 
         public string SmsPasscode {

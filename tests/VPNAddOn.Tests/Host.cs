@@ -30,9 +30,10 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn.Tests
         }
 
         /// <summary>
-        /// With clients, VPN_CLIENTS names stubs/vpnclients; without, an empty folder.
+        /// With clients, VPN_CLIENTS names stubs/vpnclients; without, an empty folder. The
+        /// stand-in clients exit with exitCode after running the given seconds.
         /// </summary>
-        public Host(bool clients = true, int exitCode = 0)
+        public Host(bool clients = true, int exitCode = 0, int seconds = 0)
         {
             string folder = AppDomain.CurrentDomain.BaseDirectory;
             while (!Directory.Exists(Path.Combine(folder, "stubs", "vpnclients")))
@@ -45,7 +46,13 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn.Tests
             Environment.SetEnvironmentVariable("VPN_CLIENTS", clients ? Path.Combine(folder, "stubs", "vpnclients") : empty);
             Environment.SetEnvironmentVariable("VPN_CLIENT_LOG", log);
             Environment.SetEnvironmentVariable("VPN_CLIENT_EXIT", exitCode.ToString());
+            Environment.SetEnvironmentVariable("VPN_CLIENT_SECONDS", seconds.ToString());
             Console.SetError(messages);
+        }
+
+        public static string Clients
+        {
+            get { return Environment.GetEnvironmentVariable("VPN_CLIENTS"); }
         }
 
         public string Messages
@@ -92,19 +99,26 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn.Tests
         }
 
         /// <summary>
+        /// A click, as the user gives it, on a control that need not be on screen.
+        /// </summary>
+        public static void Click(Control control)
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
+        }
+
+        /// <summary>
         /// Each reveal button shows its password box's text, and hides it again on the next click.
         /// </summary>
         public static void AssertReveals(IVPNEditorUserControl editor, params string[] buttonsAndBoxes)
         {
-            MethodInfo onClick = typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance);
             for (int i = 0; i < buttonsAndBoxes.Length; i += 2)
             {
                 Control button = Find<Control>(editor, buttonsAndBoxes[i]);
                 TextBox box = Find<TextBox>(editor, buttonsAndBoxes[i + 1]);
                 Assert.True(box.UseSystemPasswordChar, buttonsAndBoxes[i + 1]);
-                onClick.Invoke(button, new object[] { EventArgs.Empty });
+                Click(button);
                 Assert.False(box.UseSystemPasswordChar, buttonsAndBoxes[i + 1]);
-                onClick.Invoke(button, new object[] { EventArgs.Empty });
+                Click(button);
                 Assert.True(box.UseSystemPasswordChar, buttonsAndBoxes[i + 1]);
             }
         }
