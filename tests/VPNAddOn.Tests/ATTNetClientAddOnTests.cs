@@ -40,18 +40,5 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn.Tests
                 Assert.Equal("netclient.exe [exitnow]", host.Lines(2)[1]);
             }
         }
-
-        [Fact]
-        public void OpenAndClose_WithoutTheClient_WarnAndFail()
-        {
-            using (Host host = new Host(clients: false))
-            {
-                ATTNetClientAddOn addOn = new ATTNetClientAddOn();
-
-                Assert.Null(addOn.Open(string.Empty));
-                Assert.False(addOn.Close("Office", string.Empty));
-                Assert.Contains("Unable to find AT&T Network Client VPN executable", host.Messages);
-            }
-        }
     }
 }

@@ -49,19 +49,6 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn.Tests
         }
 
         [Fact]
-        public void OpenAndClose_WithoutTheClient_WarnAndFail()
-        {
-            using (Host host = new Host(clients: false))
-            {
-                CheckPointEndpointSecurityAddOn addOn = new CheckPointEndpointSecurityAddOn();
-
-                Assert.Null(addOn.Open(string.Empty));
-                Assert.False(addOn.Close("Site", string.Empty));
-                Assert.Contains("Unable to find CheckPoint Endpoint Security VPN executable", host.Messages);
-            }
-        }
-
-        [Fact]
         public void Credentials_SetRewritesTheUserNameAndPasswordAndKeepsTheRest()
         {
             using (new Host())

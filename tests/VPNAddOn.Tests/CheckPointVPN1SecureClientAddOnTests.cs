@@ -81,19 +81,6 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn.Tests
         }
 
         [Fact]
-        public void OpenAndClose_WithoutTheClient_WarnAndFail()
-        {
-            using (Host host = new Host(clients: false))
-            {
-                CheckPointVPN1SecureClientAddOn addOn = new CheckPointVPN1SecureClientAddOn();
-
-                Assert.Null(addOn.Open(string.Empty));
-                Assert.False(addOn.Close("Office", string.Empty));
-                Assert.Contains("Unable to find CheckPoint VPN1 Secure Client VPN executable", host.Messages);
-            }
-        }
-
-        [Fact]
         public void Credentials_SetRewritesTheUserNameAndPasswordAndKeepsTheRest()
         {
             using (new Host())

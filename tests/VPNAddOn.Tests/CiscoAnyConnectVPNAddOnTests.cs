@@ -76,19 +76,6 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn.Tests
         }
 
         [Fact]
-        public void OpenAndClose_WithoutTheClient_WarnAndFail()
-        {
-            using (Host host = new Host(clients: false))
-            {
-                CiscoAnyConnectVPNAddOn addOn = new CiscoAnyConnectVPNAddOn();
-
-                Assert.Null(addOn.Open(Settings().ToXml()));
-                Assert.False(addOn.Close("vpn.example.com", Settings().ToXml()));
-                Assert.Contains("Unable to find Cisco AnyConnect VPN", host.Messages);
-            }
-        }
-
-        [Fact]
         public void Credentials_SetRewritesEachValueAndGetReadsItBack()
         {
             using (new Host())

@@ -28,5 +28,30 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn.Tests
                 }
             }
         }
+
+        [Theory]
+        [InlineData(typeof(ATTNetClientAddOn), "Unable to find AT&T Network Client VPN executable")]
+        [InlineData(typeof(CheckPointEndpointSecurityAddOn), "Unable to find CheckPoint Endpoint Security VPN executable")]
+        [InlineData(typeof(CheckPointVPN1SecureClientAddOn), "Unable to find CheckPoint VPN1 Secure Client VPN executable")]
+        [InlineData(typeof(CiscoAnyConnectVPNAddOn), "Unable to find Cisco AnyConnect VPN")]
+        [InlineData(typeof(FECSecureIPSecAddOn), "Unable to find FEC SecureIPSec client")]
+        [InlineData(typeof(JuniperJunosPulseAddOn), "Unable to find Juniper Junos Pulse VPN executable")]
+        [InlineData(typeof(JuniperNetworkConnectAddOn), "Unable to find Juniper Network Connect VPN executable")]
+        [InlineData(typeof(JuniperVPNAddOn), "Unable to find Juniper executable")]
+        [InlineData(typeof(JuniperWSAMAddOn), "Unable to find Juniper WSAM VPNc executable")]
+        [InlineData(typeof(NCPSecureEntryAddOn), "Unable to find NCP Secure Entry executable")]
+        [InlineData(typeof(SonicWallNetExtenderAddOn), "Unable to find SonicWall NetExtender executable")]
+        [InlineData(typeof(WatchGuardMobileVPNAddOn), "Unable to find WatchGuard Mobile VPN executable")]
+        public void OpenAndClose_WithoutTheClient_WarnAndFail(Type addOnType, string warning)
+        {
+            using (Host host = new Host(clients: false))
+            {
+                BaseVPNAddOn3 addOn = (BaseVPNAddOn3)Activator.CreateInstance(addOnType);
+
+                Assert.Null(addOn.Open(string.Empty));
+                Assert.False(addOn.Close(string.Empty, string.Empty));
+                Assert.Contains(warning, host.Messages);
+            }
+        }
     }
 }

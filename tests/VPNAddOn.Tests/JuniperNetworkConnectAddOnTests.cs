@@ -48,19 +48,6 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn.Tests
         }
 
         [Fact]
-        public void OpenAndClose_WithoutTheClient_WarnAndFail()
-        {
-            using (Host host = new Host(clients: false))
-            {
-                JuniperNetworkConnectAddOn addOn = new JuniperNetworkConnectAddOn();
-
-                Assert.Null(addOn.Open(Settings().ToXml()));
-                Assert.False(addOn.Close("vpn.example.com", Settings().ToXml()));
-                Assert.Contains("Unable to find Juniper Network Connect VPN executable", host.Messages);
-            }
-        }
-
-        [Fact]
         public void Credentials_SetRewritesTheUserNameAndPasswordAndKeepsTheRest()
         {
             using (new Host())

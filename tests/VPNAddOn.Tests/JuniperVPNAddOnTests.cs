@@ -47,18 +47,5 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn.Tests
                 Assert.Equal(@"VPN.exe [-gui] [-disconnect] [Group\Office]", host.Lines(2)[1]);
             }
         }
-
-        [Fact]
-        public void OpenAndClose_WithoutTheClient_WarnAndFail()
-        {
-            using (Host host = new Host(clients: false))
-            {
-                JuniperVPNAddOn addOn = new JuniperVPNAddOn();
-
-                Assert.Null(addOn.Open(Settings().ToXml()));
-                Assert.False(addOn.Close("Office", Settings().ToXml()));
-                Assert.Contains("Unable to find Juniper executable", host.Messages);
-            }
-        }
     }
 }

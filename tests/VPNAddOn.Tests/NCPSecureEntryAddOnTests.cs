@@ -51,19 +51,6 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn.Tests
         }
 
         [Fact]
-        public void OpenAndClose_WithoutTheClient_WarnAndFail()
-        {
-            using (Host host = new Host(clients: false))
-            {
-                NCPSecureEntryAddOn addOn = new NCPSecureEntryAddOn();
-
-                Assert.Null(addOn.Open(Settings().ToXml()));
-                Assert.False(addOn.Close("Office", Settings().ToXml()));
-                Assert.Contains("Unable to find NCP Secure Entry executable", host.Messages);
-            }
-        }
-
-        [Fact]
         public void Credentials_SetRewritesTheUserNameAndPasswordAndKeepsTheRest()
         {
             using (new Host())

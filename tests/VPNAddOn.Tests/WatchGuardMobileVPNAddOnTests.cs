@@ -37,18 +37,5 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn.Tests
                 Assert.Equal("RWSCMD.exe [/stop]", host.Lines(3)[2]);
             }
         }
-
-        [Fact]
-        public void OpenAndClose_WithoutTheClient_WarnAndFail()
-        {
-            using (Host host = new Host(clients: false))
-            {
-                WatchGuardMobileVPNAddOn addOn = new WatchGuardMobileVPNAddOn();
-
-                Assert.Null(addOn.Open(string.Empty));
-                Assert.False(addOn.Close("Office", string.Empty));
-                Assert.Contains("Unable to find WatchGuard Mobile VPN executable", host.Messages);
-            }
-        }
     }
 }
