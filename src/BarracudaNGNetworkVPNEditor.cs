@@ -194,13 +194,16 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 			{
 				this.cbProfileName.Text = text;
 			}
-			// When the server password is always asked for, or credentials come from the
-			// repository, the stored user name and server password are not loaded. Those fields
-			// keep whatever they already hold.
+			// When credentials come from the repository, the stored user name is not loaded; when
+			// the server password is always asked for, or comes from the repository, neither is
+			// the stored server password. Those fields keep whatever they already hold.
 			bool flag = barracudaNGNetworkVPNConfiguration.AlwaysAskForServerPassword || this.UseCredentialRepository;
-			if (!flag)
+			if (!this.UseCredentialRepository)
 			{
 				this.txtUserName.Text = barracudaNGNetworkVPNConfiguration.UserName;
+			}
+			if (!flag)
+			{
 				this.txtServerPassword.Password = barracudaNGNetworkVPNConfiguration.ServerPassword;
 			}
 			this.chkAlwaysAskForServerPassword.Checked = barracudaNGNetworkVPNConfiguration.AlwaysAskForServerPassword;

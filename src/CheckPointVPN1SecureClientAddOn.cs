@@ -208,7 +208,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
                     "connect " + ProcessArgumentBuilder.QuoteString(cfg.ProfileName));
             if (result == false)
             {
-                AddOnServices.ShowErrorMessage(string.Format(Resources.MsgUnableToStartVpnProfileX, cfg.ProfileName));
+                AddOnServices.ShowErrorMessage(string.Format(Resources.MsgUnableToStartVpnProfileX, cfg.ProfileName, string.Empty));
             }
 
             // The client is returned to GUI mode whether or not connect succeeded, and before the

@@ -405,7 +405,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 			if (!string.IsNullOrEmpty(configuration.Tunnel))
 			{
 				// Fortinet VPN
-				arguments.AddValue("quit");
+				arguments.AddSwitch("quit");
 				string path = GetInstallationPath();
 
 				if (!File.Exists(path))
@@ -419,7 +419,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 			}
 
 			// Fortinet SSLVPN
-			arguments.AddValue("disconnect");
+			arguments.AddSwitch("disconnect");
 			// This branch starts the SSL client without checking that the file exists, and returns
 			// true regardless.
 			string sslPath = GetSSLInstallationPath();

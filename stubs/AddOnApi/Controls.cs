@@ -19,7 +19,7 @@ namespace Daldevel.RemoteDesktopManager.AddOn.Controls
 
         public bool IsRevealed
         {
-            get { return !UseSystemPasswordChar; }
+            get { return !UseSystemPasswordChar && PasswordChar == '\0'; }
         }
 
         public string Password
@@ -28,9 +28,17 @@ namespace Daldevel.RemoteDesktopManager.AddOn.Controls
             set { Text = value; }
         }
 
+        /// <summary>
+        /// Shows the text in plain, whatever mask the designer set, or masks it again.
+        /// </summary>
         public void Toggle()
         {
-            UseSystemPasswordChar = IsRevealed;
+            bool reveal = !IsRevealed;
+            UseSystemPasswordChar = !reveal;
+            if (reveal)
+            {
+                PasswordChar = '\0';
+            }
         }
     }
 

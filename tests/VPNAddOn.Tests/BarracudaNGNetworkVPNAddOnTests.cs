@@ -59,6 +59,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn.Tests
                 settings.AlwaysAskForLocalPassword = true;
                 settings.AlwaysAskForServerPassword = true;
                 saved = BarracudaNGNetworkVPNConfiguration.FromXml(Host.Editor(new BarracudaNGNetworkVPNAddOn(), settings.ToXml()).SaveFromControls());
+                Assert.Equal(settings.UserName, saved.UserName);
                 Assert.Equal(string.Empty, saved.ServerPassword);
                 Assert.Equal(string.Empty, saved.LocalPassword);
                 Assert.True(saved.AlwaysAskForLocalPassword && saved.AlwaysAskForServerPassword);

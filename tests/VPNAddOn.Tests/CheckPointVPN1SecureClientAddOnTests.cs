@@ -1,3 +1,6 @@
+using System;
+using System.Diagnostics;
+using System.IO;
 using System.Windows.Forms;
 using Xunit;
 
@@ -77,6 +80,24 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn.Tests
                 Assert.False(addOn.Close("Office", Settings().ToXml()));
                 Assert.Contains("etablishing failed setting VPN mode", host.Messages);
                 Assert.Equal(new[] { "scc.exe [setmode] [cli]", "scc.exe [setmode] [cli]" }, host.Lines(2));
+            }
+        }
+
+        [Fact]
+        public void Open_WhenConnectFails_NamesTheProfileAndReturnsTheClientToGuiMode()
+        {
+            using (Host host = new Host())
+            {
+                string folder = Path.Combine(Path.GetTempPath(), "scc-connect-fails");
+                Directory.CreateDirectory(folder);
+                string scc = Path.Combine(folder, "scc.exe");
+                File.WriteAllText(scc, "#!/bin/sh\necho \"$*\" >> \"$VPN_CLIENT_LOG\"\n[ \"$1\" != connect ]\n");
+                Process.Start("chmod", "+x " + scc).WaitForExit();
+                Environment.SetEnvironmentVariable("VPN_CLIENTS", folder);
+
+                Assert.Null(new CheckPointVPN1SecureClientAddOn().Open(new CheckPointVPN1SecureClientConfiguration { ProfileName = "Office" }.ToXml()));
+                Assert.Contains("Unable to start VPN profile with Office", host.Messages);
+                Assert.Equal(new[] { "setmode cli", "connect Office", "setmode con" }, host.Lines(3));
             }
         }
 

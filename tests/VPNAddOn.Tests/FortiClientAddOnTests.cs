@@ -83,17 +83,21 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn.Tests
                 Assert.Equal("ipsec.exe [-k] [-b] [-U] [bob] [-P] [secret] [HQ]", host.Lines(1)[0]);
                 Assert.True(addOn.Close("HQ", Tunnel().ToXml()));
                 Assert.Equal("ipsec.exe [disconnect]", host.Lines(2)[1]);
+                FortiClientConfiguration tunnel = Tunnel();
+                tunnel.LegacyDisconnect = true;
+                Assert.True(addOn.Close("HQ", tunnel.ToXml()));
+                Assert.Equal("ipsec.exe [-quit]", host.Lines(3)[2]);
 
                 Assert.Equal("Branch", addOn.Open(Session().ToXml()).Name);
-                Assert.Equal("FortiSSLVPNclient.exe [connect] [-s] [Branch] [-u] [bob:secret] [-i] [-m]", host.Lines(3)[2]);
+                Assert.Equal("FortiSSLVPNclient.exe [connect] [-s] [Branch] [-u] [bob:secret] [-i] [-m]", host.Lines(4)[3]);
                 Assert.True(addOn.Close("Branch", Session().ToXml()));
-                Assert.Equal("FortiSSLVPNclient.exe [disconnect]", host.Lines(4)[3]);
+                Assert.Equal("FortiSSLVPNclient.exe [disconnect]", host.Lines(5)[4]);
 
                 Assert.NotNull(addOn.Open(server.ToXml()));
-                Assert.Equal("FortiSSLVPNclient.exe [connect] [-h] [vpn.example.com:10443] [-u] [bob]", host.Lines(5)[4]);
+                Assert.Equal("FortiSSLVPNclient.exe [connect] [-h] [vpn.example.com:10443] [-u] [bob]", host.Lines(6)[5]);
                 server.LegacyDisconnect = true;
                 Assert.True(addOn.Close("vpn.example.com", server.ToXml()));
-                Assert.Equal("FortiSSLVPNclient.exe [disconnect]", host.Lines(6)[5]);
+                Assert.Equal("FortiSSLVPNclient.exe [-disconnect]", host.Lines(7)[6]);
             }
         }
 

@@ -107,7 +107,8 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn.Tests
         }
 
         /// <summary>
-        /// Each reveal button shows its password box's text, and hides it again on the next click.
+        /// Each reveal button shows its password box's text in plain (no system password char and
+        /// no PasswordChar), and masks it again on the next click.
         /// </summary>
         public static void AssertReveals(IVPNEditorUserControl editor, params string[] buttonsAndBoxes)
         {
@@ -117,7 +118,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn.Tests
                 TextBox box = Find<TextBox>(editor, buttonsAndBoxes[i + 1]);
                 Assert.True(box.UseSystemPasswordChar, buttonsAndBoxes[i + 1]);
                 Click(button);
-                Assert.False(box.UseSystemPasswordChar, buttonsAndBoxes[i + 1]);
+                Assert.False(box.UseSystemPasswordChar || box.PasswordChar != '\0', buttonsAndBoxes[i + 1]);
                 Click(button);
                 Assert.True(box.UseSystemPasswordChar, buttonsAndBoxes[i + 1]);
             }
