@@ -101,7 +101,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
                 return false;
             }
 
-            Process.Start(applicationPath, argumentBuilder.ToString());
+            Process.Start(applicationPath, argumentBuilder.ToString())?.Dispose();
 
             return true;
         }
@@ -153,11 +153,21 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
                 return null;
             }
 
-            AddOnServices.ShowMessage(applicationPath + " " + argumentBuilder);
+            // The message shows the passwords masked; the client still gets them.
+            string shownArguments = argumentBuilder.ToString();
+            foreach (string password in new[] { configuration.VPNPassword, configuration.Password })
+            {
+                if (string.IsNullOrEmpty(password) == false)
+                {
+                    shownArguments = shownArguments.Replace("password=" + ProcessArgumentBuilder.QuoteString(password), "password=*****");
+                }
+            }
+
+            AddOnServices.ShowMessage(applicationPath + " " + shownArguments);
 
             // The client is not awaited. DoEvents lets the UI repaint before the wait dialog
             // opens.
-            Process.Start(applicationPath, argumentBuilder.ToString());
+            Process.Start(applicationPath, argumentBuilder.ToString())?.Dispose();
             Application.DoEvents();
             // WaitDelay is in seconds, so 15 becomes 15000 ms. Zero or a negative value skips the
             // wait.

@@ -42,12 +42,11 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
         }
 
         /// <summary>
-        /// A profile name is demanded only in Create mode, so existing entries can be saved with an
-        /// empty name.
+        /// A profile name is demanded in every mode, so no entry is saved without one.
         /// </summary>
         public bool CanSaveFromControls()
         {
-            if (string.IsNullOrEmpty(txtProfileName.Text) && mode == SessionAddOnEditMode.Create)
+            if (string.IsNullOrEmpty(txtProfileName.Text))
             {
                 AddOnServices.ShowValidationMessage(Resources.TheProfileNameIsRequired);
                 return false;

@@ -74,8 +74,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
         #region Methods
 
         /// <summary>
-        /// Unlike Open, there is no File.Exists check here. A missing executable surfaces from
-        /// Process.Start as an exception.
+        /// As in Open, a missing executable is reported and nothing is started.
         /// </summary>
         public override bool Close(string vpnName, string parameters)
         {
@@ -88,8 +87,13 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             argumentBuilder.AddSwitch("d");
 
             string applicationPath = GetInstallationPath();
+            if (File.Exists(applicationPath) == false)
+            {
+                AddOnServices.ShowWarningMessage(Resources.MsgUnableToFindBarracuda);
+                return false;
+            }
 
-            Process.Start(applicationPath, argumentBuilder.ToString());
+            Process.Start(applicationPath, argumentBuilder.ToString())?.Dispose();
 
             return true;
         }
@@ -156,7 +160,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 
             // Additional parameters are appended raw after a space, even when empty. They are
             // neither quoted nor part of the builder.
-            Process.Start(applicationPath, argumentBuilder + " " + configuration.AdditionalParameter);
+            Process.Start(applicationPath, argumentBuilder + " " + configuration.AdditionalParameter)?.Dispose();
             Application.DoEvents();
             // WaitDelay is in seconds, so 15 becomes 15000 ms. Zero or a negative value skips the
             // wait.

@@ -171,9 +171,8 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 		public bool CanSaveFromControls()
 		{
 			bool result;
-			// A profile name is required only when adding. In other edit modes an empty name is
-			// accepted.
-			if (string.IsNullOrEmpty(this.cbProfileName.Text) && this.mode == SessionAddOnEditMode.Add)
+			// A profile name is required in every edit mode.
+			if (string.IsNullOrEmpty(this.cbProfileName.Text))
 			{
 				AddOnServices.ShowValidationMessage("The profile name is required!");
 				result = false;

@@ -104,7 +104,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 				{
 					// The argument string keeps its leading space. vpnName is not passed to the
 					// tool.
-					Process.Start(text, " disconnect");
+					Process.Start(text, " disconnect")?.Dispose();
 					result = true;
 				}
 			}
@@ -174,7 +174,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 				}
 				else
 				{
-					Process.Start(text, processArgumentBuilder.ToString());
+					Process.Start(text, processArgumentBuilder.ToString())?.Dispose();
 					// Processes pending UI messages before the optional wait so the window stays
 					// responsive.
 					Application.DoEvents();

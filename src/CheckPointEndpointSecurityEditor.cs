@@ -57,8 +57,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
         }
 
         /// <summary>
-        /// The site name doubles as the default entry name, so it may be empty when the mode is not
-        /// Default.
+        /// The site name doubles as the default entry name.
         /// </summary>
         public string DefaultName
         {
@@ -68,12 +67,11 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
         public bool UseCredentialRepository { get; set; }
 
         /// <summary>
-        /// The site name is required only in Default mode. Other edit modes accept an empty value,
-        /// which relies on mode having been set by LoadInControls first.
+        /// The site name is required in every edit mode.
         /// </summary>
         public bool CanSaveFromControls()
         {
-            if (string.IsNullOrEmpty(txtSiteName.Text) && this.mode == SessionAddOnEditMode.Default)
+            if (string.IsNullOrEmpty(txtSiteName.Text))
             {
                 AddOnServices.ShowValidationMessage(Resources.MsgServerIsRequired);
                 return false;
@@ -83,8 +81,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
         }
 
         /// <summary>
-        /// This stores the edit mode before filling the controls so that a later
-        /// CanSaveFromControls call validates against the mode it was loaded with.
+        /// This stores the edit mode before filling the controls.
         /// </summary>
         public void LoadInControls(string xml, SessionAddOnEditMode sessionMode)
         {

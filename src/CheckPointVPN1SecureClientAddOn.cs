@@ -80,7 +80,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 
         /// <summary>
         /// The sequence is cli mode, then disconnect, then back to con mode. Each step must succeed
-        /// before the next runs.
+        /// before the next runs; a failed disconnect still returns the client to con mode.
         /// </summary>
         public override bool Close(string vpnName, string parameters)
         {
@@ -118,6 +118,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             if (result == false)
             {
                 AddOnServices.ShowErrorMessage("Unable to disconnected.");
+                SetVpnMode(installationPath, "con");
                 return false;
             }
 

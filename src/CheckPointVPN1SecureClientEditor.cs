@@ -31,9 +31,8 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 
 		public bool CanSaveFromControls()
 		{
-			// The profile name is required only when creating; an edited profile may be saved with
-			// an empty name.
-			if (string.IsNullOrEmpty(txtProfileName.Text) && mode == SessionAddOnEditMode.Create)
+			// The profile name is required when creating and when editing.
+			if (string.IsNullOrEmpty(txtProfileName.Text))
 			{
 				AddOnServices.ShowValidationMessage(Resources.MsgServerIsRequired);
 				return false;
@@ -43,8 +42,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 
 		public void LoadInControls(string xml, SessionAddOnEditMode sessionMode)
 		{
-			// Store the mode before loading so that CanSaveFromControls can tell a new profile
-			// from an edited one.
+			// Store the mode before loading.
 			mode = sessionMode;
 			var c = CheckPointVPN1SecureClientConfiguration.FromXml(xml);
 

@@ -320,7 +320,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
                 return false;
             }
 
-            Process.Start(filePath, "disconnect");
+            Process.Start(filePath, "disconnect")?.Dispose();
 
             return true;
         }
@@ -564,7 +564,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
         {
             try
             {
-                Process.Start(@"C:\Windows\System32\taskkill.exe", "/F /IM vpncli.exe");
+                Process.Start(@"C:\Windows\System32\taskkill.exe", "/F /IM vpncli.exe")?.Dispose();
                 System.Threading.Thread.Sleep(1500);
             }
             catch (Exception ex)
@@ -577,7 +577,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
         {
             try
             {
-                Process.Start(@"C:\Windows\System32\taskkill.exe", "/F /IM vpnui.exe");
+                Process.Start(@"C:\Windows\System32\taskkill.exe", "/F /IM vpnui.exe")?.Dispose();
                 System.Threading.Thread.Sleep(1500);
             }
             catch (Exception ex)

@@ -64,7 +64,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 
             // Fire and forget: the process is not waited on and its exit code is never checked, so
             // true means only that the tool was launched.
-            Process.Start(appPath, pab.ToString());
+            Process.Start(appPath, pab.ToString())?.Dispose();
 			return true;
 		}
 
@@ -110,7 +110,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
                 return null;
             }
 
-			Process.Start(appPath, pab.ToString());
+			Process.Start(appPath, pab.ToString())?.Dispose();
             // Pumps pending UI messages so the window can repaint before the blocking wait starts.
             Application.DoEvents();
 			if (config.WaitDelay > 0)

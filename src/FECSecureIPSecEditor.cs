@@ -23,12 +23,12 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
         private SessionAddOnEditMode mode;
 
         /// <summary>
-        /// A profile name is required only for new sessions, and user name and password must be
+        /// A profile name is required in every mode, and user name and password must be
         /// either both filled or both empty.
         /// </summary>
         public bool CanSaveFromControls()
         {
-            if (string.IsNullOrEmpty(txtProfileName.Text) && mode == SessionAddOnEditMode.SessionNew)
+            if (string.IsNullOrEmpty(txtProfileName.Text))
             {
                 AddOnServices.ShowValidationMessage(Resources.MsgServerIsRequired);
                 return false;
@@ -45,7 +45,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
         }
 
         /// <summary>
-        /// The edit mode is kept because CanSaveFromControls checks it later.
+        /// The edit mode is kept.
         /// </summary>
         public void LoadInControls(string xml, SessionAddOnEditMode sessionMode)
         {

@@ -94,7 +94,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 			}
 
 			// The close process is started and not waited for; true only means it was launched.
-			Process.Start(path, arguments.ToString());
+			Process.Start(path, arguments.ToString())?.Dispose();
 			return true;
 		}
 		#endregion
@@ -284,7 +284,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 
 			// AdditionalParameter is appended verbatim after the built arguments, with a space
 			// even when empty.
-			Process.Start(path, arguments + " " + configuration.AdditionalParameter);
+			Process.Start(path, arguments + " " + configuration.AdditionalParameter)?.Dispose();
 
 			Application.DoEvents();
 
@@ -414,16 +414,21 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 					return false;
 				}
 
-				Process.Start(path, arguments.ToString());
+				Process.Start(path, arguments.ToString())?.Dispose();
 				return true;
 			}
 
 			// Fortinet SSLVPN
 			arguments.AddSwitch("disconnect");
-			// This branch starts the SSL client without checking that the file exists, and returns
-			// true regardless.
 			string sslPath = GetSSLInstallationPath();
-			Process.Start(sslPath, arguments.ToString());
+
+			if (!File.Exists(sslPath))
+			{
+				AddOnServices.ShowWarningMessage(Resources.MsgUnableToFindFortiSSLClient);
+				return false;
+			}
+
+			Process.Start(sslPath, arguments.ToString())?.Dispose();
 
 			return true;
 		}

@@ -85,19 +85,18 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 
         public bool CanSaveFromControls()
         {
-            // These checks run only in ConnectionEdit mode. In any other mode, saving is always
-            // allowed.
-            if (this.rbFortiClient.Checked && string.IsNullOrEmpty(this.cbTunnel.Text) && this.mode == SessionAddOnEditMode.ConnectionEdit)
+            // These checks run in every edit mode.
+            if (this.rbFortiClient.Checked && string.IsNullOrEmpty(this.cbTunnel.Text))
             {
                 AddOnServices.ShowValidationMessage(Resources.TunnelRequired);
                 return false;
             }
-            else if (this.rbFortiSSL.Checked && string.IsNullOrEmpty(this.cbSessionName.Text) && this.mode == SessionAddOnEditMode.ConnectionEdit)
+            else if (this.rbFortiSSL.Checked && string.IsNullOrEmpty(this.cbSessionName.Text))
             {
                 AddOnServices.ShowValidationMessage(Resources.MsgSessionNameRequired);
                 return false;
             }
-            else if (this.rbFortiSSL.Checked && this.txtHost.Enabled && string.IsNullOrEmpty(this.txtHost.Text) && this.mode == SessionAddOnEditMode.ConnectionEdit)
+            else if (this.rbFortiSSL.Checked && this.txtHost.Enabled && string.IsNullOrEmpty(this.txtHost.Text))
             {
                 AddOnServices.ShowValidationMessage(Resources.MsgTheHostIsRequired);
                 return false;

@@ -26,9 +26,8 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 		{
 			GenericVPNConfiguration configuration = GenericVPNConfiguration.FromXml(parameters);
 
-			// The existence check uses the raw file name, while the launch below uses the name
-			// after variable expansion.
-			if (!FileUtils.Exists(configuration.ExecutableFileName))
+			// The existence check and the launch below both use the name after variable expansion.
+			if (!FileUtils.Exists(AddOnServices.ExpandVariables(configuration.ExecutableFileName)))
 			{
 				AddOnServices.ShowWarningMessage(Resources.MsgUnableToFindGenericVPN);
 				return false;
@@ -37,7 +36,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 			string path = AddOnServices.ExpandVariables(configuration.ExecutableFileName);
 
 			// The close process is started and not waited for; true only means it was launched.
-			Process.Start(path, ReplaceVariables(configuration, configuration.CloseArguments));
+			Process.Start(path, ReplaceVariables(configuration, configuration.CloseArguments))?.Dispose();
 			return true;
 		}
 		#endregion
@@ -94,7 +93,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 		{
 			GenericVPNConfiguration configuration = GenericVPNConfiguration.FromXml(parameters);
 
-			if (!FileUtils.Exists(configuration.ExecutableFileName))
+			if (!FileUtils.Exists(AddOnServices.ExpandVariables(configuration.ExecutableFileName)))
 			{
 				AddOnServices.ShowWarningMessage(Resources.MsgUnableToFindGenericVPN);
 				return null;

@@ -109,7 +109,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             // 
             // openFileDialog
             // 
-            this.openFileDialog.DefaultExt = "pdf";
+            this.openFileDialog.DefaultExt = "exe";
             this.openFileDialog.Filter = "VPN executable|*.exe";
             // 
             // lblClosingArguments

@@ -50,7 +50,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
                 AddOnServices.ShowValidationMessage(Resources.MsgVPNProgramFileNameIsRequired);
                 return false;
             }
-            else if (!Daldevel.Utils.FileUtils.Exists(txtExecutableFileName.Text))
+            else if (!Daldevel.Utils.FileUtils.Exists(AddOnServices.ExpandVariables(txtExecutableFileName.Text)))
             {
                 AddOnServices.ShowValidationMessage(Resources.MsgUnableToFindGenericVPN);
                 return false;

@@ -90,7 +90,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 
             // Returns true once the process is started. The return value does not mean the
             // sign-out succeeded.
-            Process.Start(path, builder.ToString());
+            Process.Start(path, builder.ToString())?.Dispose();
             return true;            
         }
 
@@ -162,7 +162,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
                 AddOnServices.ShowMessage(path + " " + builder);  
             }
             
-            Process.Start(path, builder.ToString());
+            Process.Start(path, builder.ToString())?.Dispose();
             // Lets the UI repaint before the blocking wait that follows.
             Application.DoEvents();
             

@@ -54,7 +54,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 
         public bool CanSaveFromControls()
         {
-            if (string.IsNullOrEmpty(txtHost.Text) && mode == SessionAddOnEditMode.Creation)
+            if (string.IsNullOrEmpty(txtHost.Text))
             {
                 AddOnServices.ShowValidationMessage(Resources.MsgServerIsRequired);
                 return false;

@@ -112,7 +112,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             }
 
             // The process is not awaited, so true only means the stop command was launched.
-            Process.Start(path, args.ToString());
+            Process.Start(path, args.ToString())?.Dispose();
 
             return true;
         }
@@ -183,7 +183,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
                 AddOnServices.ShowMessage(path + " " + args);
             }
 
-            Process.Start(path, args.ToString());
+            Process.Start(path, args.ToString())?.Dispose();
 
             // Lets pending UI messages run before the wait dialog blocks.
             Application.DoEvents();

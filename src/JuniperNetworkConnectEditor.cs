@@ -13,7 +13,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
     public partial class JuniperNetworkConnectEditor : UserControl, IVPNEditorUserControl3
     {
         /// <summary>
-        /// The mode is set by LoadInControls and decides whether validation applies.
+        /// The mode is set by LoadInControls.
         /// </summary>
         private SessionAddOnEditMode mode;
 
@@ -57,8 +57,8 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
         /// </summary>
         public bool CanSaveFromControls()
         {
-            // The host is required only when adding, and no other field is validated.
-            if (string.IsNullOrEmpty(txtHost.Text) && (mode == SessionAddOnEditMode.Add))
+            // The host is required in every mode, and no other field is validated.
+            if (string.IsNullOrEmpty(txtHost.Text))
             {
                 AddOnServices.ShowValidationMessage(Resources.MsgHostIsRequired);
                 return false;

@@ -130,7 +130,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 
             // The process is started and not awaited, so true means only that it was launched, not
             // that the disconnect worked.
-            Process.Start(applicationPath, argumentBuilder.ToString());
+            Process.Start(applicationPath, argumentBuilder.ToString())?.Dispose();
             return true;
         }
 
@@ -182,7 +182,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
                 return null;
             }
 
-            Process.Start(applicationPath, argumentBuilder.ToString());
+            Process.Start(applicationPath, argumentBuilder.ToString())?.Dispose();
             // This pumps pending UI messages before the wait dialog is shown.
             Application.DoEvents();
 

@@ -36,15 +36,14 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
         /// </summary>
         public bool CanSaveFromControls()
         {
-            // Both names are required only when adding. In edit mode, blank names are accepted and
-            // saved.
-            if (string.IsNullOrEmpty(txtGroupName.Text) && (mode == SessionAddOnEditMode.Add))
+            // Both names are required when adding and when editing.
+            if (string.IsNullOrEmpty(txtGroupName.Text))
             {
                 AddOnServices.ShowValidationMessage(Resources.GroupNameIsRequired);
                 return false;
             }
 
-            if (string.IsNullOrEmpty(txtConnectionName.Text) && (mode == SessionAddOnEditMode.Add))
+            if (string.IsNullOrEmpty(txtConnectionName.Text))
             {
                 AddOnServices.ShowValidationMessage(Resources.ConnectionNameIsRequired);
                 return false;

@@ -89,7 +89,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 
             // The launcher is started without waiting for it, so true means only that the process
             // was started, not that the session ended.
-            Process.Start(strExecutablePath, builder.ToString());
+            Process.Start(strExecutablePath, builder.ToString())?.Dispose();
 
             return true;
         }
@@ -184,7 +184,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
                 AddOnServices.ShowMessage(strExecutablePath + " " + builder);
             }
 
-            Process.Start(strExecutablePath, builder.ToString());
+            Process.Start(strExecutablePath, builder.ToString())?.Dispose();
 
             // Lets the UI process pending messages before the blocking wait dialog appears.
             Application.DoEvents();

@@ -64,9 +64,8 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 
         public bool CanSaveFromControls()
         {
-            // Host is required only when creating; an existing entry may be saved with an empty
-            // host.
-            if (string.IsNullOrEmpty(this.txtHost.Text) && mode == SessionAddOnEditMode.Create)
+            // Host is required when creating and when editing an existing entry.
+            if (string.IsNullOrEmpty(this.txtHost.Text))
             {
                 AddOnServices.ShowValidationMessage(Resources.MsgServerIsRequired);
                 return false;
@@ -76,7 +75,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
         }
 
         /// <summary>
-        /// The mode is kept so CanSaveFromControls can tell create from edit.
+        /// The mode is kept.
         /// </summary>
         public void LoadInControls(string xml, SessionAddOnEditMode sessionMode)
         {

@@ -87,7 +87,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             }
 
 
-            Process.Start(strExecutablePath, builder.ToString());
+            Process.Start(strExecutablePath, builder.ToString())?.Dispose();
 
             return true;
         }
@@ -136,7 +136,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
                 return null;
             }
 
-            Process.Start(strExecutablePath, builder.ToString());
+            Process.Start(strExecutablePath, builder.ToString())?.Dispose();
 
             // Lets the UI handle pending messages before the blocking wait.
             Application.DoEvents();

@@ -45,12 +45,11 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
         public Boolean UseCredentialRepository { get; set; }
 
         /// <summary>
-        /// A profile name is required only for new entries, so an existing entry can still be saved
-        /// with the field empty.
+        /// A profile name is required for new and existing entries alike.
         /// </summary>
         public bool CanSaveFromControls()
         {
-            if (String.IsNullOrEmpty(this.txtProfileName.Text) && this.mode == SessionAddOnEditMode.New)
+            if (String.IsNullOrEmpty(this.txtProfileName.Text))
             {
                 AddOnServices.ShowValidationMessage(Resources.MsgServerIsRequired);
                 return false;
@@ -66,8 +65,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
         }
 
         /// <summary>
-        /// The mode is kept for CanSaveFromControls, which checks the profile name only in New
-        /// mode.
+        /// The mode is kept.
         /// </summary>
         public void LoadInControls(String xml, SessionAddOnEditMode sessionMode)
         {

@@ -126,7 +126,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 
             // Starts the client and returns without waiting for it to finish, so true means it was
             // launched, not that it disconnected.
-            Process.Start(path, builder.ToString());
+            Process.Start(path, builder.ToString())?.Dispose();
 
             return true;
         }
@@ -175,6 +175,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 
             // Sent only after the wait, so the client has time to ask about the certificate.
             if (configuration.AutomaticallyAcceptCertificate) this.SendAcceptCertificate(process);
+            process?.Dispose();
 
             // Reports success as soon as the client is started. The connection itself is not
             // checked.

@@ -49,12 +49,12 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
         public Boolean UseCredentialRepository { get; set; }
 
         /// <summary>
-        /// A server is required only for new entries. Credentials are not checked here, and any can
+        /// A server is required for new and existing entries. Credentials are not checked here, and any can
         /// be left empty.
         /// </summary>
         public bool CanSaveFromControls()
         {
-            if (String.IsNullOrEmpty(this.txtServer.Text) && this.mode == SessionAddOnEditMode.New)
+            if (String.IsNullOrEmpty(this.txtServer.Text))
             {
                 AddOnServices.ShowValidationMessage(Resources.MsgServerIsRequired);
                 return false;
@@ -63,7 +63,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
         }
 
         /// <summary>
-        /// The mode is kept for CanSaveFromControls, which checks the server only in New mode.
+        /// The mode is kept.
         /// </summary>
         public void LoadInControls(String xml, SessionAddOnEditMode sessionMode)
         {

@@ -133,7 +133,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 
             // The process is not tracked, which is why Close cannot end the tunnel and sends the
             // user to the tray icon.
-            Process.Start(installationPath, processArgumentBuilder.ToString().Replace("= ", "="));
+            Process.Start(installationPath, processArgumentBuilder.ToString().Replace("= ", "="))?.Dispose();
             Application.DoEvents();
             // The result carries the profile as its name.
             return new VPNOpenResult(true, tunnelierVPNConfiguration.Profile);

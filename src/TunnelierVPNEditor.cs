@@ -16,8 +16,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
     public class TunnelierVPNEditor : UserControl, IVPNEditorUserControl3
     {
         /// <summary>
-        /// Stays Invalid until LoadInControls sets it. CanSaveFromControls demands a profile only
-        /// while the mode is Invalid.
+        /// Stays Invalid until LoadInControls sets it.
         /// </summary>
         private SessionAddOnEditMode mode = SessionAddOnEditMode.Invalid;
         private PictureBox pictureBoxA;
@@ -59,9 +58,8 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 
         public bool CanSaveFromControls()
         {
-            // The profile path is required only in Invalid mode. In any other mode an empty
-            // profile is saved as is.
-            if (string.IsNullOrEmpty(txtProfile.Text) && mode == SessionAddOnEditMode.Invalid)
+            // The profile path is required in every mode.
+            if (string.IsNullOrEmpty(txtProfile.Text))
             {
                 AddOnServices.ShowValidationMessage(Resources.TunnelierProfileRequired);
                 return false;

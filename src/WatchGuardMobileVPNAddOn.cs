@@ -80,7 +80,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 
             // Process.Start does not wait for RWSCMD to finish. DoEvents lets pending UI messages
             // run before the wait.
-            Process.Start(fileName, argumentBuilder.ToString());
+            Process.Start(fileName, argumentBuilder.ToString())?.Dispose();
             Application.DoEvents();
 
             // Parameters are read only for WaitDelay, in seconds. Empty parameters give the
@@ -117,7 +117,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 
             ProcessArgumentBuilder argumentBuilder = new ProcessArgumentBuilder(@"/");
             argumentBuilder.AddSwitch("start");
-            Process.Start(fileName, argumentBuilder.ToString());
+            Process.Start(fileName, argumentBuilder.ToString())?.Dispose();
             Application.DoEvents();
             // Gives the client 15 seconds after "/start" before the connect command is sent.
             AddOnServices.Sleep(15000);
@@ -127,7 +127,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             argumentBuilder.Clear();
             argumentBuilder.AddSwitch("connect");
             argumentBuilder.AddPathValue(config.ProfileName);
-            Process.Start(fileName, argumentBuilder.ToString());
+            Process.Start(fileName, argumentBuilder.ToString())?.Dispose();
             Application.DoEvents();
 
             if (config.WaitDelay > 0) {

@@ -12,8 +12,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
     public class WatchGuardMobileVPNEditor : UserControl, IVPNEditorUserControl3
     {
         /// <summary>
-        /// Stays Invalid until LoadInControls sets it. Only in that mode is an empty profile name
-        /// refused.
+        /// Stays Invalid until LoadInControls sets it.
         /// </summary>
         private SessionAddOnEditMode mode = SessionAddOnEditMode.Invalid;
         private PictureBox pictureBoxA;
@@ -48,8 +47,8 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
         /// </summary>
         public bool CanSaveFromControls()
         {
-            // A profile name is required only while the mode is Invalid.
-            if (string.IsNullOrEmpty(txtProfileName.Text) && mode == SessionAddOnEditMode.Invalid)
+            // A profile name is required in every mode.
+            if (string.IsNullOrEmpty(txtProfileName.Text))
             {
                 AddOnServices.ShowValidationMessage(Resources.MsgServerIsRequired);
                 return false;

@@ -54,6 +54,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn.Forms
             // to start or has already exited, nothing is sent.
             AddOnServices.Sleep(this.configuration.WaitPriorCredential * 1000);
             if ((null == process) || CiscoAnyConnectVPNAddOn.HasExited(process)) {
+                process?.Dispose();
                 return;
             }
 
@@ -74,6 +75,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn.Forms
             if (!process.HasExited) {
                 process.Kill();
             }
+            process.Dispose();
         }
 
         private void SetControlStates()

@@ -16,7 +16,6 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn.Tests
                 Assert.Equal("Office", editor.DefaultName);
                 Host.AssertReveals(editor, "butPassword", "txtPassword", "butVPNPassword", "txtVPNPassword");
 
-                Assert.True(Host.Editor(new ATTNetClientAddOn(), string.Empty).CanSaveFromControls());
                 Assert.False(Host.Editor(new ATTNetClientAddOn(), string.Empty, SessionAddOnEditMode.Create).CanSaveFromControls());
                 Assert.Contains("The profile name is required", host.Messages);
             }
@@ -34,6 +33,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn.Tests
                 Assert.True(result.Success);
                 Assert.Equal("Office", result.Name);
                 Assert.Contains("netclient.exe -connect -login=\"Office\"", host.Messages);
+                Assert.DoesNotContain("secret", host.Messages);
                 Assert.Equal("netclient.exe [-connect] [-login=Office] [-vpnpassword=vpn secret] [-password=secret] [-silent]", host.Lines(1)[0]);
 
                 Assert.True(addOn.Close("Office", xml));

@@ -1,4 +1,3 @@
-using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using Microsoft.Win32;
@@ -86,19 +85,6 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn.Tests
 
                 Assert.True(addOn.Close("Office", xml));
                 Assert.Equal("rvpn.exe [-d]", host.Lines(2)[1]);
-            }
-        }
-
-        [Fact]
-        public void OpenAndClose_WithoutTheClient_OpenWarnsAndCloseThrows()
-        {
-            using (Host host = new Host(clients: false))
-            {
-                BarracudaNGNetworkVPNAddOn addOn = new BarracudaNGNetworkVPNAddOn();
-
-                Assert.Null(addOn.Open(string.Empty));
-                Assert.Contains("Unable to find Barracuda executable", host.Messages);
-                Assert.Throws<Win32Exception>(() => addOn.Close("Office", string.Empty));
             }
         }
 

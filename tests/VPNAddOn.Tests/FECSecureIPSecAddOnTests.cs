@@ -28,7 +28,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn.Tests
                 Assert.False(editor.CanSaveFromControls());
                 Assert.Contains("Server is required", host.Messages);
 
-                Assert.False(Host.Editor(new FECSecureIPSecAddOn(), new FECSecureIPSecConfiguration { UserName = "bob" }.ToXml()).CanSaveFromControls());
+                Assert.False(Host.Editor(new FECSecureIPSecAddOn(), new FECSecureIPSecConfiguration { ProfileName = "Office", UserName = "bob" }.ToXml()).CanSaveFromControls());
                 Assert.Contains("You need to fill username and password", host.Messages);
             }
         }

@@ -66,6 +66,10 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn.Tests
                 Host.Find<RadioButton>(empty, "rbFortiSSL").Checked = true;
                 Assert.False(empty.CanSaveFromControls());
                 Assert.Contains("The host is required", host.Messages);
+
+                IVPNEditorUserControl edited = Host.Editor(new FortiClientAddOn(), string.Empty);
+                Host.Find<RadioButton>(edited, "rbFortiClient").Checked = true;
+                Assert.False(edited.CanSaveFromControls());
             }
         }
 

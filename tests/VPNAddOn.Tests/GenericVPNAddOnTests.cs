@@ -30,6 +30,9 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn.Tests
                 Assert.True(Host.Find<GroupBox>(editor, "gbCredentials").Enabled);
                 Assert.False(Host.Find<GroupBox>(Host.Editor(new GenericVPNAddOn(), expected.ToXml(), useCredentialRepository: true), "gbCredentials").Enabled);
 
+                expected.ExecutableFileName = Path.Combine("%VPN_CLIENTS%", "VPN.exe");
+                Assert.True(Host.Editor(new GenericVPNAddOn(), expected.ToXml()).CanSaveFromControls());
+
                 Assert.False(Host.Editor(new GenericVPNAddOn(), string.Empty).CanSaveFromControls());
                 Assert.Contains("Server is required", host.Messages);
                 Assert.False(Host.Editor(new GenericVPNAddOn(), new GenericVPNConfiguration { Name = "myvpn" }.ToXml()).CanSaveFromControls());
@@ -54,6 +57,11 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn.Tests
 
                 Assert.True(addOn.Close("myvpn", Settings().ToXml()));
                 Assert.Equal("VPN.exe [disconnect] [myvpn]", host.Lines(2)[1]);
+
+                GenericVPNConfiguration variable = Settings();
+                variable.ExecutableFileName = Path.Combine("%VPN_CLIENTS%", "VPN.exe");
+                Assert.NotNull(addOn.Open(variable.ToXml()));
+                Assert.True(addOn.Close("myvpn", variable.ToXml()));
             }
         }
 

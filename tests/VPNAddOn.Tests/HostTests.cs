@@ -31,6 +31,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn.Tests
 
         [Theory]
         [InlineData(typeof(ATTNetClientAddOn), "Unable to find AT&T Network Client VPN executable")]
+        [InlineData(typeof(BarracudaNGNetworkVPNAddOn), "Unable to find Barracuda executable")]
         [InlineData(typeof(CheckPointEndpointSecurityAddOn), "Unable to find CheckPoint Endpoint Security VPN executable")]
         [InlineData(typeof(CheckPointVPN1SecureClientAddOn), "Unable to find CheckPoint VPN1 Secure Client VPN executable")]
         [InlineData(typeof(CiscoAnyConnectVPNAddOn), "Unable to find Cisco AnyConnect VPN")]
@@ -51,6 +52,31 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn.Tests
                 Assert.Null(addOn.Open(string.Empty));
                 Assert.False(addOn.Close(string.Empty, string.Empty));
                 Assert.Contains(warning, host.Messages);
+            }
+        }
+
+        [Theory]
+        [InlineData(typeof(ATTNetClientAddOn))]
+        [InlineData(typeof(BarracudaNGNetworkVPNAddOn))]
+        [InlineData(typeof(CheckPointEndpointSecurityAddOn))]
+        [InlineData(typeof(CheckPointVPN1SecureClientAddOn))]
+        [InlineData(typeof(FECSecureIPSecAddOn))]
+        [InlineData(typeof(JuniperJunosPulseAddOn))]
+        [InlineData(typeof(JuniperNetworkConnectAddOn))]
+        [InlineData(typeof(JuniperVPNAddOn))]
+        [InlineData(typeof(JuniperWSAMAddOn))]
+        [InlineData(typeof(NCPSecureEntryAddOn))]
+        [InlineData(typeof(SonicWallNetExtenderAddOn))]
+        [InlineData(typeof(TunnelierVPNAddOn))]
+        [InlineData(typeof(WatchGuardMobileVPNAddOn))]
+        public void Edit_RefusesAnEntryWithoutItsRequiredFieldInEveryMode(Type addOnType)
+        {
+            using (new Host())
+            {
+                foreach (SessionAddOnEditMode mode in Enum.GetValues(typeof(SessionAddOnEditMode)))
+                {
+                    Assert.False(Host.Editor((BaseVPNAddOn3)Activator.CreateInstance(addOnType), string.Empty, mode).CanSaveFromControls(), mode.ToString());
+                }
             }
         }
     }

@@ -22,7 +22,6 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn.Tests
                 Host.AssertSameSettings(expected, JuniperVPNConfiguration.FromXml(editor.SaveFromControls()));
                 Assert.Equal("Group", editor.DefaultName);
 
-                Assert.True(Host.Editor(new JuniperVPNAddOn(), string.Empty).CanSaveFromControls());
                 Assert.False(Host.Editor(new JuniperVPNAddOn(), string.Empty, SessionAddOnEditMode.Add).CanSaveFromControls());
                 Assert.Contains("Group name is required", host.Messages);
                 Assert.False(Host.Editor(new JuniperVPNAddOn(), new JuniperVPNConfiguration { GroupName = "Group" }.ToXml(), SessionAddOnEditMode.Add).CanSaveFromControls());

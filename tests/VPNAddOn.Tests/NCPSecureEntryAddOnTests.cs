@@ -28,7 +28,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn.Tests
                 Assert.False(editor.CanSaveFromControls());
                 Assert.Contains("Server is required", host.Messages);
 
-                Assert.False(Host.Editor(new NCPSecureEntryAddOn(), new NCPSecureEntryConfiguration { UserName = "bob" }.ToXml()).CanSaveFromControls());
+                Assert.False(Host.Editor(new NCPSecureEntryAddOn(), new NCPSecureEntryConfiguration { ProfileName = "Office", UserName = "bob" }.ToXml()).CanSaveFromControls());
                 Assert.Contains("You need to fill username and password", host.Messages);
             }
         }
