@@ -8,11 +8,11 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 
         private System.Windows.Forms.PictureBox pictureBoxA;
         private System.Windows.Forms.Label lblProfilePassword;
-        private Devolutions.RemoteDesktopManager.AddOn.Controls.PasswordTextBox txtPassword;
+        private Daldevel.RemoteDesktopManager.AddOn.Controls.PasswordTextBox txtPassword;
         private System.Windows.Forms.Label lblProfileName;
         private System.Windows.Forms.TextBox txtProfileName;
         private System.Windows.Forms.Label lblVPNPassword;
-        private Devolutions.RemoteDesktopManager.AddOn.Controls.PasswordTextBox txtVPNPassword; 
+        private Daldevel.RemoteDesktopManager.AddOn.Controls.PasswordTextBox txtVPNPassword; 
         private System.Windows.Forms.Button butPassword;
         private System.Windows.Forms.Button butVPNPassword;
         private System.Windows.Forms.OpenFileDialog openFileDialog;
@@ -50,8 +50,8 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             this.openFileDialog = new System.Windows.Forms.OpenFileDialog();
             this.lblWaitDelay = new System.Windows.Forms.Label();
             this.numWaitDelay = new System.Windows.Forms.NumericUpDown();
-            this.txtVPNPassword = new Devolutions.RemoteDesktopManager.AddOn.Controls.PasswordTextBox();
-            this.txtPassword = new Devolutions.RemoteDesktopManager.AddOn.Controls.PasswordTextBox();
+            this.txtVPNPassword = new Daldevel.RemoteDesktopManager.AddOn.Controls.PasswordTextBox();
+            this.txtPassword = new Daldevel.RemoteDesktopManager.AddOn.Controls.PasswordTextBox();
             this.txtAdditionalParameter = new System.Windows.Forms.TextBox();
             this.lblAdditionalParameter = new System.Windows.Forms.Label();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBoxA)).BeginInit();

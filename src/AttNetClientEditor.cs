@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Devolutions.RemoteDesktopManager.AddOn.Controls;
+using Daldevel.RemoteDesktopManager.AddOn.Controls;
 using System.IO;
 
 namespace RemoteDesktopManager.AddOn.VPNAddOn

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using Devolutions.RemoteDesktopManager.AddOn.Controls;
+using Daldevel.RemoteDesktopManager.AddOn.Controls;
 using System.Diagnostics;
 
 namespace RemoteDesktopManager.AddOn.VPNAddOn

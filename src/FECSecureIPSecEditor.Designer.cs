@@ -16,7 +16,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
         private void InitializeComponent()
         {
             this.lblPassword = new System.Windows.Forms.Label();
-            this.txtPassword = new Devolutions.RemoteDesktopManager.AddOn.Controls.PasswordTextBox();
+            this.txtPassword = new Daldevel.RemoteDesktopManager.AddOn.Controls.PasswordTextBox();
             this.txtUserName = new System.Windows.Forms.TextBox();
             this.lblUserName = new System.Windows.Forms.Label();
             this.lblProfileName = new System.Windows.Forms.Label();
@@ -142,7 +142,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 
         private System.Windows.Forms.PictureBox pictureBoxA;
         private System.Windows.Forms.Label lblPassword;
-        private Devolutions.RemoteDesktopManager.AddOn.Controls.PasswordTextBox txtPassword;
+        private Daldevel.RemoteDesktopManager.AddOn.Controls.PasswordTextBox txtPassword;
         private System.Windows.Forms.TextBox txtUserName;
         private System.Windows.Forms.Label lblUserName;
         private System.Windows.Forms.Label lblProfileName;

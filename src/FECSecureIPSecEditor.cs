@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Devolutions.RemoteDesktopManager.AddOn.Controls;
+using Daldevel.RemoteDesktopManager.AddOn.Controls;
 
 namespace RemoteDesktopManager.AddOn.VPNAddOn
 {

@@ -9,17 +9,17 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 		private SessionAddOnEditMode mode;
 		private System.Windows.Forms.PictureBox pictureBoxA;
         private System.Windows.Forms.Label lblPassword;
-        private Devolutions.RemoteDesktopManager.AddOn.Controls.PasswordTextBox txtPassword;
+        private Daldevel.RemoteDesktopManager.AddOn.Controls.PasswordTextBox txtPassword;
 		private System.Windows.Forms.TextBox txtUserName;
 		private System.Windows.Forms.Label lblUserName;
 		private System.Windows.Forms.Label lblHost;
 		private System.Windows.Forms.TextBox txtHost;
 		private System.Windows.Forms.Label lblRealm;
-		private Devolutions.RemoteDesktopManager.AddOn.Controls.PasswordTextBox txtRealm;
+		private Daldevel.RemoteDesktopManager.AddOn.Controls.PasswordTextBox txtRealm;
 		private System.Windows.Forms.Label lblDSID;
-		private Devolutions.RemoteDesktopManager.AddOn.Controls.PasswordTextBox txtDSID;
+		private Daldevel.RemoteDesktopManager.AddOn.Controls.PasswordTextBox txtDSID;
 		private System.Windows.Forms.Label lblCertificate;
-		private Devolutions.RemoteDesktopManager.AddOn.Controls.PasswordTextBox txtCertificate;
+		private Daldevel.RemoteDesktopManager.AddOn.Controls.PasswordTextBox txtCertificate;
 		private System.Windows.Forms.Button butPassword;
 		private System.Windows.Forms.Button butRealm;
 		private System.Windows.Forms.Button butDSID;
@@ -107,14 +107,14 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             txtUserName.Enabled = !UseCredentialRepository;
             txtPassword.Enabled = !UseCredentialRepository;
 
-            butPassword.Visible = Devolutions.RemoteDesktopManager.AddOn.Controls.PasswordTextBox.AllowRevealPassword;
+            butPassword.Visible = Daldevel.RemoteDesktopManager.AddOn.Controls.PasswordTextBox.AllowRevealPassword;
 
-            butRealm.Visible = Devolutions.RemoteDesktopManager.AddOn.Controls.PasswordTextBox.AllowRevealPassword;
-            butCertificate.Visible = Devolutions.RemoteDesktopManager.AddOn.Controls.PasswordTextBox.AllowRevealPassword;
-            butDSID.Visible = Devolutions.RemoteDesktopManager.AddOn.Controls.PasswordTextBox.AllowRevealPassword;
+            butRealm.Visible = Daldevel.RemoteDesktopManager.AddOn.Controls.PasswordTextBox.AllowRevealPassword;
+            butCertificate.Visible = Daldevel.RemoteDesktopManager.AddOn.Controls.PasswordTextBox.AllowRevealPassword;
+            butDSID.Visible = Daldevel.RemoteDesktopManager.AddOn.Controls.PasswordTextBox.AllowRevealPassword;
         }
 
-        private void RevealClick(Devolutions.RemoteDesktopManager.AddOn.Controls.PasswordTextBox textBox, Button button)
+        private void RevealClick(Daldevel.RemoteDesktopManager.AddOn.Controls.PasswordTextBox textBox, Button button)
         {
             textBox.Toggle();
 
@@ -179,10 +179,10 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             this.lblRealm = new System.Windows.Forms.Label();
             this.lblDSID = new System.Windows.Forms.Label();
             this.lblCertificate = new System.Windows.Forms.Label();
-            this.txtCertificate = new Devolutions.RemoteDesktopManager.AddOn.Controls.PasswordTextBox();
-            this.txtDSID = new Devolutions.RemoteDesktopManager.AddOn.Controls.PasswordTextBox();
-            this.txtRealm = new Devolutions.RemoteDesktopManager.AddOn.Controls.PasswordTextBox();
-            this.txtPassword = new Devolutions.RemoteDesktopManager.AddOn.Controls.PasswordTextBox();
+            this.txtCertificate = new Daldevel.RemoteDesktopManager.AddOn.Controls.PasswordTextBox();
+            this.txtDSID = new Daldevel.RemoteDesktopManager.AddOn.Controls.PasswordTextBox();
+            this.txtRealm = new Daldevel.RemoteDesktopManager.AddOn.Controls.PasswordTextBox();
+            this.txtPassword = new Daldevel.RemoteDesktopManager.AddOn.Controls.PasswordTextBox();
             this.butPassword = new System.Windows.Forms.Button();
             this.butRealm = new System.Windows.Forms.Button();
             this.butDSID = new System.Windows.Forms.Button();

@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using RemoteDesktopManager.AddOn.VPNAddOn.Forms;
-using Devolutions.RemoteDesktopManager.AddOn;
+using Daldevel.RemoteDesktopManager.AddOn;
 using System.Drawing;
 using System.IO;
 
@@ -29,7 +29,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
         private Label lblPort;
         private TextBox txtUser;
         private Label lblUser;
-        private Devolutions.RemoteDesktopManager.AddOn.Controls.PasswordTextBox txtPassword;
+        private Daldevel.RemoteDesktopManager.AddOn.Controls.PasswordTextBox txtPassword;
         private Label lblPassword;
         private CheckBox chkExitOnLogout;
         private Button butOpen;
@@ -106,7 +106,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             this.txtUser.Enabled = !this.UseCredentialRepository;
             this.txtPassword.Enabled = !this.UseCredentialRepository;
             // The reveal button is shown only when PasswordTextBox allows revealing passwords.
-            butPassword.Visible = Devolutions.RemoteDesktopManager.AddOn.Controls.PasswordTextBox.AllowRevealPassword;
+            butPassword.Visible = Daldevel.RemoteDesktopManager.AddOn.Controls.PasswordTextBox.AllowRevealPassword;
         }
 
         private void butOpen_Click(object sender, EventArgs e)
@@ -127,7 +127,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 
         }
 
-        void RevealClick(Devolutions.RemoteDesktopManager.AddOn.Controls.PasswordTextBox textBox, Button button)
+        void RevealClick(Daldevel.RemoteDesktopManager.AddOn.Controls.PasswordTextBox textBox, Button button)
         {
             // After toggling, the lock image shows while the password is revealed and the view
             // image while it is hidden, matching the constructor's starting image.
@@ -164,7 +164,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             this.lblPort = new Label();
             this.txtUser = new TextBox();
             this.lblUser = new Label();
-            this.txtPassword = new Devolutions.RemoteDesktopManager.AddOn.Controls.PasswordTextBox();
+            this.txtPassword = new Daldevel.RemoteDesktopManager.AddOn.Controls.PasswordTextBox();
             this.lblPassword = new Label();
             this.chkExitOnLogout = new CheckBox();
             this.butOpen = new Button();

@@ -2,7 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
-using Devolutions.RemoteDesktopManager.AddOn;
+using Daldevel.RemoteDesktopManager.AddOn;
 using RemoteDesktopManager.AddOn.VPNAddOn;
 using System.Windows.Forms;
 

@@ -1,6 +1,6 @@
 using System.ComponentModel;
 using System.Windows.Forms;
-using Devolutions.RemoteDesktopManager.AddOn;
+using Daldevel.RemoteDesktopManager.AddOn;
 using System.Drawing;
 
 namespace RemoteDesktopManager.AddOn.VPNAddOn

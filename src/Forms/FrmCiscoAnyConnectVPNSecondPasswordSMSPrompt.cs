@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Devolutions.RemoteDesktopManager.AddOn;
+using Daldevel.RemoteDesktopManager.AddOn;
 using SysDiag = System.Diagnostics;
 using System.Threading;
 

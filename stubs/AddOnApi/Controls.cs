@@ -57,10 +57,3 @@ namespace Daldevel.RemoteDesktopManager.AddOn.Controls
         }
     }
 }
-
-namespace Devolutions.RemoteDesktopManager.AddOn.Controls
-{
-    public class PasswordTextBox : Daldevel.RemoteDesktopManager.AddOn.Controls.PasswordTextBox
-    {
-    }
-}
