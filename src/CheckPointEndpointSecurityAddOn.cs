@@ -29,7 +29,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 		{
 			get
 			{
-				return new Guid("{A05F55E5-523C-4EE6-AF7F-4433CEB391A0}");
+				return new Guid(ADDON_ID);
 			}
 		}
 
@@ -53,7 +53,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 		{
 			get
 			{
-				return "Check Point Endpoint Security VPN";
+				return APPLICATION_NAME;
 			}
 		}
 
@@ -77,9 +77,9 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 		{
 			// Registers the default location under Program Files (x86). Open and Close look up the
 			// configured path by this same application name.
-			AddOnServices.RegisterInstallationPath(string.Empty, "Check Point Endpoint Security VPN", Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86), "CheckPoint\\Endpoint Connect"), new string[]
+			AddOnServices.RegisterInstallationPath(string.Empty, APPLICATION_NAME, Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86), DEFAULT_PATH), new string[]
 			{
-				"Trac.exe"
+				APPLICATION_EXECUTABLE
 			}, "Check Point Endpoint Security VPN (Trac.exe) Installation Path", "VPN", "http://downloads.checkpoint.com/dc/login.htm", Resources.CheckPointEndpointSecuritySmall, Resources.CheckPointEndpointSecurityLarge);
 		}
 
@@ -87,14 +87,14 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 		{
 			bool result;
 			// Returns false without launching anything when no installation path is configured.
-			if (!AddOnServices.EnsureConfiguredInstallationPath("Check Point Endpoint Security VPN"))
+			if (!AddOnServices.EnsureConfiguredInstallationPath(APPLICATION_NAME))
 			{
 				result = false;
 			}
 			else
 			{
-				string text = AddOnServices.GetInstallationPath("Check Point Endpoint Security VPN");
-				text = Path.Combine(text, "Trac.exe");
+				string text = AddOnServices.GetInstallationPath(APPLICATION_NAME);
+				text = Path.Combine(text, APPLICATION_EXECUTABLE);
 				if (!File.Exists(text))
 				{
 					AddOnServices.ShowWarningMessage(Resources.MsgUnableToFindCheckPointEndpointSecurityVPNExecutable);
@@ -119,7 +119,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 		public override VPNOpenResult Open(string parameters)
 		{
 			VPNOpenResult result;
-			if (!AddOnServices.EnsureConfiguredInstallationPath("Check Point Endpoint Security VPN"))
+			if (!AddOnServices.EnsureConfiguredInstallationPath(APPLICATION_NAME))
 			{
 				result = null;
 			}
@@ -165,8 +165,8 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 				// The executable is checked only after the arguments are built. If it is missing,
 				// a warning is shown and null is returned, the same result as an unconfigured
 				// path.
-				string text = AddOnServices.GetInstallationPath("Check Point Endpoint Security VPN");
-				text = Path.Combine(text, "Trac.exe");
+				string text = AddOnServices.GetInstallationPath(APPLICATION_NAME);
+				text = Path.Combine(text, APPLICATION_EXECUTABLE);
 				if (!File.Exists(text))
 				{
 					AddOnServices.ShowWarningMessage(Resources.MsgUnableToFindCheckPointEndpointSecurityVPNExecutable);

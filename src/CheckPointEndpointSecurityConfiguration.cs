@@ -35,11 +35,11 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 		{
 			get
 			{
-				return AddOnServices.Decrypt(this.EncryptedDistinguishedName, "{A05F55E5-523C-4EE6-AF7F-4433CEB391A0}");
+				return AddOnServices.Decrypt(this.EncryptedDistinguishedName, CheckPointEndpointSecurityAddOn.ADDON_ID);
 			}
 			set
 			{
-				this.EncryptedDistinguishedName = AddOnServices.Encrypt(value, "{A05F55E5-523C-4EE6-AF7F-4433CEB391A0}");
+				this.EncryptedDistinguishedName = AddOnServices.Encrypt(value, CheckPointEndpointSecurityAddOn.ADDON_ID);
 			}
 		}
 
@@ -93,11 +93,11 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 		{
 			get
 			{
-				return AddOnServices.Decrypt(this.EncryptedP12Password, "{A05F55E5-523C-4EE6-AF7F-4433CEB391A0}");
+				return AddOnServices.Decrypt(this.EncryptedP12Password, CheckPointEndpointSecurityAddOn.ADDON_ID);
 			}
 			set
 			{
-				this.EncryptedP12Password = AddOnServices.Encrypt(value, "{A05F55E5-523C-4EE6-AF7F-4433CEB391A0}");
+				this.EncryptedP12Password = AddOnServices.Encrypt(value, CheckPointEndpointSecurityAddOn.ADDON_ID);
 			}
 		}
 
@@ -106,11 +106,11 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 		{
 			get
 			{
-				return AddOnServices.Decrypt(this.EncryptedPassword, "{A05F55E5-523C-4EE6-AF7F-4433CEB391A0}");
+				return AddOnServices.Decrypt(this.EncryptedPassword, CheckPointEndpointSecurityAddOn.ADDON_ID);
 			}
 			set
 			{
-				this.EncryptedPassword = AddOnServices.Encrypt(value, "{A05F55E5-523C-4EE6-AF7F-4433CEB391A0}");
+				this.EncryptedPassword = AddOnServices.Encrypt(value, CheckPointEndpointSecurityAddOn.ADDON_ID);
 			}
 		}
 
@@ -119,11 +119,11 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 		{
 			get
 			{
-				return AddOnServices.Decrypt(this.EncryptedPINNumber, "{A05F55E5-523C-4EE6-AF7F-4433CEB391A0}");
+				return AddOnServices.Decrypt(this.EncryptedPINNumber, CheckPointEndpointSecurityAddOn.ADDON_ID);
 			}
 			set
 			{
-				this.EncryptedPINNumber = AddOnServices.Encrypt(value, "{A05F55E5-523C-4EE6-AF7F-4433CEB391A0}");
+				this.EncryptedPINNumber = AddOnServices.Encrypt(value, CheckPointEndpointSecurityAddOn.ADDON_ID);
 			}
 		}
 
@@ -132,11 +132,11 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 		{
 			get
 			{
-				return AddOnServices.Decrypt(this.EncryptedSerial, "{A05F55E5-523C-4EE6-AF7F-4433CEB391A0}");
+				return AddOnServices.Decrypt(this.EncryptedSerial, CheckPointEndpointSecurityAddOn.ADDON_ID);
 			}
 			set
 			{
-				this.EncryptedSerial = AddOnServices.Encrypt(value, "{A05F55E5-523C-4EE6-AF7F-4433CEB391A0}");
+				this.EncryptedSerial = AddOnServices.Encrypt(value, CheckPointEndpointSecurityAddOn.ADDON_ID);
 			}
 		}
 

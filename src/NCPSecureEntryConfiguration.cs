@@ -76,8 +76,8 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
         [XmlIgnore]
         public String Password
         {
-            get { return AddOnServices.Decrypt(this.EncryptedPassword, "{C95EA762-F927-42ef-ACA4-FF7FA0D78012}"); }
-            set { this.EncryptedPassword = AddOnServices.Encrypt(value, "{C95EA762-F927-42ef-ACA4-FF7FA0D78012}"); }
+            get { return AddOnServices.Decrypt(this.EncryptedPassword, NCPSecureEntryAddOn.ADDON_ID); }
+            set { this.EncryptedPassword = AddOnServices.Encrypt(value, NCPSecureEntryAddOn.ADDON_ID); }
         }
 
         [DefaultValue("")]
