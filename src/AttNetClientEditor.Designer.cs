@@ -121,7 +121,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             this.butVPNPassword.TabIndex = 26;
             this.butVPNPassword.Tag = "[Value]";
             this.butVPNPassword.UseVisualStyleBackColor = true;
-            this.butVPNPassword.Click += new System.EventHandler(this.butCertificatePassword_Click);
+            this.butVPNPassword.Click += new System.EventHandler(this.butVPNPassword_Click);
             // 
             // openFileDialog
             // 

@@ -116,10 +116,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             }
         }
 
-        /// <summary>
-        /// Wired to the VPN password button, so it toggles txtVPNPassword.
-        /// </summary>
-        private void butCertificatePassword_Click(object sender, EventArgs e)
+        private void butVPNPassword_Click(object sender, EventArgs e)
         {
             RevealClick(this.txtVPNPassword, this.butVPNPassword);
         }

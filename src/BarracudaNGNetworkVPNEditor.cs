@@ -321,7 +321,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 			this.SetControlStates();
 		}
 
-		private void butPassword_Click(object sender, EventArgs e)
+		private void butLocalPassword_Click(object sender, EventArgs e)
 		{
 			this.RevealClick(this.txtLocalPassword, this.butLocalPassword);
 		}
@@ -456,7 +456,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 			this.butLocalPassword.TabIndex = 7;
 			this.butLocalPassword.Tag = "[Value]";
 			this.butLocalPassword.UseVisualStyleBackColor = true;
-			this.butLocalPassword.Click += new EventHandler(this.butPassword_Click);
+			this.butLocalPassword.Click += new EventHandler(this.butLocalPassword_Click);
 			this.chkShowCommand.AutoSize = true;
 			this.chkShowCommand.Location = new Point(382, 233);
 			this.chkShowCommand.Name = "chkShowCommand";

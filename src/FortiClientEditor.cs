@@ -148,9 +148,8 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
         }
         public void RefreshVPNList()
         {
-            // RefreshTunnels fills cbSessionName and RefreshSessionNames fills cbTunnel.
-            this.RefreshTunnels();
             this.RefreshSessionNames();
+            this.RefreshTunnels();
 
         }
         public string SaveFromControls()
@@ -219,7 +218,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             this.RevealClick(this.txtPassword, this.butPassword);
         }
 
-        private void RefreshSessionNames()
+        private void RefreshTunnels()
         {
             // This fills cbTunnel, the FortiClient list, from machine-wide registry keys.
             this.cbTunnel.Items.Clear();
@@ -238,7 +237,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             }
         }
 
-        private void RefreshTunnels()
+        private void RefreshSessionNames()
         {
             // This fills cbSessionName. The Session_setting entry is always first, at index 0,
             // ahead of any registry names.
