@@ -6,7 +6,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
     {
         private System.ComponentModel.IContainer components = null;
 
-        private System.Windows.Forms.PictureBox pictureBoxA;
+        private System.Windows.Forms.PictureBox imLogo;
         private System.Windows.Forms.Label lblProfilePassword;
         private Daldevel.RemoteDesktopManager.AddOn.Controls.PasswordTextBox txtPassword;
         private System.Windows.Forms.Label lblProfileName;
@@ -43,7 +43,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             this.lblProfilePassword = new System.Windows.Forms.Label();
             this.lblProfileName = new System.Windows.Forms.Label();
             this.txtProfileName = new System.Windows.Forms.TextBox();
-            this.pictureBoxA = new System.Windows.Forms.PictureBox();
+            this.imLogo = new System.Windows.Forms.PictureBox();
             this.lblVPNPassword = new System.Windows.Forms.Label();
             this.butPassword = new System.Windows.Forms.Button();
             this.butVPNPassword = new System.Windows.Forms.Button();
@@ -54,7 +54,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             this.txtPassword = new Daldevel.RemoteDesktopManager.AddOn.Controls.PasswordTextBox();
             this.txtAdditionalParameter = new System.Windows.Forms.TextBox();
             this.lblAdditionalParameter = new System.Windows.Forms.Label();
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBoxA)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.imLogo)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.numWaitDelay)).BeginInit();
             this.SuspendLayout();
             // 
@@ -83,14 +83,14 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             this.txtProfileName.Size = new System.Drawing.Size(215, 20);
             this.txtProfileName.TabIndex = 1;
             // 
-            // pictureBoxA
+            // imLogo
             // 
-            this.pictureBoxA.BackColor = System.Drawing.Color.Transparent;
-            this.pictureBoxA.Location = new System.Drawing.Point(16, 16);
-            this.pictureBoxA.Name = "pictureBoxA";
-            this.pictureBoxA.Size = new System.Drawing.Size(32, 32);
-            this.pictureBoxA.TabIndex = 14;
-            this.pictureBoxA.TabStop = false;
+            this.imLogo.BackColor = System.Drawing.Color.Transparent;
+            this.imLogo.Location = new System.Drawing.Point(16, 16);
+            this.imLogo.Name = "imLogo";
+            this.imLogo.Size = new System.Drawing.Size(32, 32);
+            this.imLogo.TabIndex = 14;
+            this.imLogo.TabStop = false;
             // 
             // lblVPNPassword
             // 
@@ -197,11 +197,11 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             this.Controls.Add(this.lblProfilePassword);
             this.Controls.Add(this.txtPassword);
             this.Controls.Add(this.txtProfileName);
-            this.Controls.Add(this.pictureBoxA);
+            this.Controls.Add(this.imLogo);
             this.Controls.Add(this.lblProfileName);
             this.Name = "ATTNetClientEditor";
             this.Size = new System.Drawing.Size(475, 311);
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBoxA)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.imLogo)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.numWaitDelay)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();

@@ -24,7 +24,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
         {
             InitializeComponent();
 
-            pictureBoxA.Image = Resources.ATTNetClientLarge;
+            imLogo.Image = Resources.ATTNetClientLarge;
             butPassword.Image = AddOnServices.GetResourceImage("ViewSmall");
             butVPNPassword.Image = AddOnServices.GetResourceImage("ViewSmall");
         }

@@ -18,7 +18,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 
 		private PictureBox imLogo;
 
-		private GroupBox groupBoxB;
+		private GroupBox gbSettings;
 
 		private ComboBox cbProfileName;
 
@@ -343,7 +343,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 		private void InitializeComponent()
 		{
 			this.imLogo = new PictureBox();
-			this.groupBoxB = new GroupBox();
+			this.gbSettings = new GroupBox();
 			this.chkHideVPN = new CheckBox();
 			this.chkAlwaysAskForServerPassword = new CheckBox();
 			this.butServerPassword = new Button();
@@ -363,7 +363,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 			this.lblWaitDelay = new Label();
 			this.numWaitDelay = new NumericUpDown();
 			((ISupportInitialize)this.imLogo).BeginInit();
-			this.groupBoxB.SuspendLayout();
+			this.gbSettings.SuspendLayout();
 			((ISupportInitialize)this.numWaitDelay).BeginInit();
 			base.SuspendLayout();
 			this.imLogo.BackColor = Color.Transparent;
@@ -372,31 +372,31 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 			this.imLogo.Size = new Size(32, 32);
 			this.imLogo.TabIndex = 14;
 			this.imLogo.TabStop = false;
-			this.groupBoxB.Controls.Add(this.lblWaitDelay);
-			this.groupBoxB.Controls.Add(this.numWaitDelay);
-			this.groupBoxB.Controls.Add(this.chkHideVPN);
-			this.groupBoxB.Controls.Add(this.chkAlwaysAskForServerPassword);
-			this.groupBoxB.Controls.Add(this.butServerPassword);
-			this.groupBoxB.Controls.Add(this.lblServerPassword);
-			this.groupBoxB.Controls.Add(this.txtServerPassword);
-			this.groupBoxB.Controls.Add(this.chkAlwaysAskForLocalPassword);
-			this.groupBoxB.Controls.Add(this.txtAdditionalParameter);
-			this.groupBoxB.Controls.Add(this.lblAdditionalParameter);
-			this.groupBoxB.Controls.Add(this.butLocalPassword);
-			this.groupBoxB.Controls.Add(this.chkShowCommand);
-			this.groupBoxB.Controls.Add(this.lblLocalPassword);
-			this.groupBoxB.Controls.Add(this.txtLocalPassword);
-			this.groupBoxB.Controls.Add(this.txtUserName);
-			this.groupBoxB.Controls.Add(this.imLogo);
-			this.groupBoxB.Controls.Add(this.lblUserName);
-			this.groupBoxB.Controls.Add(this.cbProfileName);
-			this.groupBoxB.Controls.Add(this.lblProfileName);
-			this.groupBoxB.Dock = DockStyle.Fill;
-			this.groupBoxB.Location = new Point(0, 0);
-			this.groupBoxB.Name = "groupBoxB";
-			this.groupBoxB.Size = new Size(582, 288);
-			this.groupBoxB.TabIndex = 4;
-			this.groupBoxB.TabStop = false;
+			this.gbSettings.Controls.Add(this.lblWaitDelay);
+			this.gbSettings.Controls.Add(this.numWaitDelay);
+			this.gbSettings.Controls.Add(this.chkHideVPN);
+			this.gbSettings.Controls.Add(this.chkAlwaysAskForServerPassword);
+			this.gbSettings.Controls.Add(this.butServerPassword);
+			this.gbSettings.Controls.Add(this.lblServerPassword);
+			this.gbSettings.Controls.Add(this.txtServerPassword);
+			this.gbSettings.Controls.Add(this.chkAlwaysAskForLocalPassword);
+			this.gbSettings.Controls.Add(this.txtAdditionalParameter);
+			this.gbSettings.Controls.Add(this.lblAdditionalParameter);
+			this.gbSettings.Controls.Add(this.butLocalPassword);
+			this.gbSettings.Controls.Add(this.chkShowCommand);
+			this.gbSettings.Controls.Add(this.lblLocalPassword);
+			this.gbSettings.Controls.Add(this.txtLocalPassword);
+			this.gbSettings.Controls.Add(this.txtUserName);
+			this.gbSettings.Controls.Add(this.imLogo);
+			this.gbSettings.Controls.Add(this.lblUserName);
+			this.gbSettings.Controls.Add(this.cbProfileName);
+			this.gbSettings.Controls.Add(this.lblProfileName);
+			this.gbSettings.Dock = DockStyle.Fill;
+			this.gbSettings.Location = new Point(0, 0);
+			this.gbSettings.Name = "gbSettings";
+			this.gbSettings.Size = new Size(582, 288);
+			this.gbSettings.TabIndex = 4;
+			this.gbSettings.TabStop = false;
 			this.chkHideVPN.AutoSize = true;
 			this.chkHideVPN.Location = new Point(203, 233);
 			this.chkHideVPN.Name = "chkHideVPN";
@@ -517,12 +517,12 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 				0
 			});
 			base.AutoScaleMode = AutoScaleMode.None;
-			base.Controls.Add(this.groupBoxB);
+			base.Controls.Add(this.gbSettings);
 			base.Name = "BarracudaNGNetworkVPNEditor";
 			base.Size = new Size(582, 288);
 			((ISupportInitialize)this.imLogo).EndInit();
-			this.groupBoxB.ResumeLayout(false);
-			this.groupBoxB.PerformLayout();
+			this.gbSettings.ResumeLayout(false);
+			this.gbSettings.PerformLayout();
 			((ISupportInitialize)this.numWaitDelay).EndInit();
 			base.ResumeLayout(false);
 		}

@@ -13,7 +13,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
     public class CheckPointEndpointSecurityEditor : UserControl, IVPNEditorUserControl3
     {
         private SessionAddOnEditMode mode;
-        private PictureBox pictureBoxA;
+        private PictureBox imLogo;
         private Label lblPassword;
         private PasswordTextBox txtPassword;
         private TextBox txtUserName;
@@ -48,7 +48,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
         public CheckPointEndpointSecurityEditor()
         {
             InitializeComponent();
-            pictureBoxA.Image = Resources.CheckPointEndpointSecurityLarge;
+            imLogo.Image = Resources.CheckPointEndpointSecurityLarge;
             butPassword.Image = AddOnServices.GetResourceImage("ViewSmall");
             butDistinguishedName.Image = AddOnServices.GetResourceImage("ViewSmall");
             butPINNumber.Image = AddOnServices.GetResourceImage("ViewSmall");
@@ -216,7 +216,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             this.lblUserName = new Label();
             this.lblSiteName = new Label();
             this.txtSiteName = new TextBox();
-            this.pictureBoxA = new PictureBox();
+            this.imLogo = new PictureBox();
             this.lblDistinguishedName = new Label();
             this.lblP12Password = new Label();
             this.lblPINNumber = new Label();
@@ -237,7 +237,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             this.lblP12Path = new Label();
             this.butBrowseP12Path = new Button();
             this.openFileDialog = new OpenFileDialog();
-            ((ISupportInitialize)(this.pictureBoxA)).BeginInit();
+            ((ISupportInitialize)(this.imLogo)).BeginInit();
             ((ISupportInitialize)(this.numWaitDelay)).BeginInit();
             this.SuspendLayout();
             // 
@@ -282,14 +282,14 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             this.txtSiteName.Size = new Size(215, 20);
             this.txtSiteName.TabIndex = 1;
             // 
-            // pictureBoxA
+            // imLogo
             // 
-            this.pictureBoxA.BackColor = Color.Transparent;
-            this.pictureBoxA.Location = new Point(16, 16);
-            this.pictureBoxA.Name = "pictureBoxA";
-            this.pictureBoxA.Size = new Size(32, 32);
-            this.pictureBoxA.TabIndex = 14;
-            this.pictureBoxA.TabStop = false;
+            this.imLogo.BackColor = Color.Transparent;
+            this.imLogo.Location = new Point(16, 16);
+            this.imLogo.Name = "imLogo";
+            this.imLogo.Size = new Size(32, 32);
+            this.imLogo.TabIndex = 14;
+            this.imLogo.TabStop = false;
             // 
             // lblDistinguishedName
             // 
@@ -496,12 +496,12 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             this.Controls.Add(this.txtPassword);
             this.Controls.Add(this.txtSiteName);
             this.Controls.Add(this.txtUserName);
-            this.Controls.Add(this.pictureBoxA);
+            this.Controls.Add(this.imLogo);
             this.Controls.Add(this.lblUserName);
             this.Controls.Add(this.lblSiteName);
             this.Name = "CheckPointEndpointSecurityEditor";
             this.Size = new Size(495, 296);
-            ((ISupportInitialize)(this.pictureBoxA)).EndInit();
+            ((ISupportInitialize)(this.imLogo)).EndInit();
             ((ISupportInitialize)(this.numWaitDelay)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();

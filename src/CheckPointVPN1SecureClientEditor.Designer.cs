@@ -35,7 +35,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 			this.lblUserName = new System.Windows.Forms.Label();
 			this.lblProfileName = new System.Windows.Forms.Label();
 			this.txtProfileName = new System.Windows.Forms.TextBox();
-			this.pictureBoxA = new System.Windows.Forms.PictureBox();
+			this.imLogo = new System.Windows.Forms.PictureBox();
 			this.lblCertificatePath = new System.Windows.Forms.Label();
 			this.lblCertificatePassword = new System.Windows.Forms.Label();
 			this.butPassword = new System.Windows.Forms.Button();
@@ -48,7 +48,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 			this.numWaitDelay = new System.Windows.Forms.NumericUpDown();
 			this.txtCertificatePassword = new Daldevel.RemoteDesktopManager.AddOn.Controls.PasswordTextBox();
 			this.txtPassword = new Daldevel.RemoteDesktopManager.AddOn.Controls.PasswordTextBox();
-			((System.ComponentModel.ISupportInitialize)(this.pictureBoxA)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.imLogo)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.numWaitDelay)).BeginInit();
 			this.SuspendLayout();
 			// 
@@ -93,14 +93,14 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 			this.txtProfileName.Size = new System.Drawing.Size(215, 20);
 			this.txtProfileName.TabIndex = 1;
 			// 
-			// pictureBoxA
+			// imLogo
 			// 
-			this.pictureBoxA.BackColor = System.Drawing.Color.Transparent;
-			this.pictureBoxA.Location = new System.Drawing.Point(16, 16);
-			this.pictureBoxA.Name = "pictureBoxA";
-			this.pictureBoxA.Size = new System.Drawing.Size(32, 32);
-			this.pictureBoxA.TabIndex = 14;
-			this.pictureBoxA.TabStop = false;
+			this.imLogo.BackColor = System.Drawing.Color.Transparent;
+			this.imLogo.Location = new System.Drawing.Point(16, 16);
+			this.imLogo.Name = "imLogo";
+			this.imLogo.Size = new System.Drawing.Size(32, 32);
+			this.imLogo.TabIndex = 14;
+			this.imLogo.TabStop = false;
 			// 
 			// lblCertificatePath
 			// 
@@ -233,12 +233,12 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 			this.Controls.Add(this.txtPassword);
 			this.Controls.Add(this.txtProfileName);
 			this.Controls.Add(this.txtUserName);
-			this.Controls.Add(this.pictureBoxA);
+			this.Controls.Add(this.imLogo);
 			this.Controls.Add(this.lblUserName);
 			this.Controls.Add(this.lblProfileName);
 			this.Name = "CheckPointVPN1SecureClientEditor";
 			this.Size = new System.Drawing.Size(475, 311);
-			((System.ComponentModel.ISupportInitialize)(this.pictureBoxA)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.imLogo)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.numWaitDelay)).EndInit();
 			this.ResumeLayout(false);
 			this.PerformLayout();
@@ -247,7 +247,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 
 		#endregion
 
-		private System.Windows.Forms.PictureBox pictureBoxA;
+		private System.Windows.Forms.PictureBox imLogo;
 		private System.Windows.Forms.Label lblPassword;
 		private Daldevel.RemoteDesktopManager.AddOn.Controls.PasswordTextBox txtPassword;
 		private System.Windows.Forms.TextBox txtUserName;

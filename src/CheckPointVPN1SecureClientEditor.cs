@@ -17,7 +17,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 		public CheckPointVPN1SecureClientEditor()
 		{
 			InitializeComponent();
-			pictureBoxA.Image = Resources.CheckPointVPN1SecureClientLarge;
+			imLogo.Image = Resources.CheckPointVPN1SecureClientLarge;
 			butPassword.Image = AddOnServices.GetResourceImage("ViewSmall");
 			butCertificatePassword.Image = AddOnServices.GetResourceImage("ViewSmall");
 		}

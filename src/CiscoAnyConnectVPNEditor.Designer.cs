@@ -30,7 +30,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
         {
             this.lblHost = new System.Windows.Forms.Label();
             this.txtHost = new System.Windows.Forms.TextBox();
-            this.pictureBoxA = new System.Windows.Forms.PictureBox();
+            this.imLogo = new System.Windows.Forms.PictureBox();
             this.openFileDialog = new System.Windows.Forms.OpenFileDialog();
             this.lblWaitDelay = new System.Windows.Forms.Label();
             this.numWaitDelay = new System.Windows.Forms.NumericUpDown();
@@ -71,7 +71,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             this.lblTheDigitalCertificateAnswerMustBeSetToNo = new System.Windows.Forms.Label();
             this.cbSecondPrompt = new System.Windows.Forms.ComboBox();
             this.lblDigitalCertificateSecondPrompt = new System.Windows.Forms.Label();
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBoxA)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.imLogo)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.numWaitDelay)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.numGroupNumber)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.numWaitPriorCredential)).BeginInit();
@@ -99,14 +99,14 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             this.txtHost.Size = new System.Drawing.Size(214, 20);
             this.txtHost.TabIndex = 0;
             // 
-            // pictureBoxA
+            // imLogo
             // 
-            this.pictureBoxA.BackColor = System.Drawing.Color.Transparent;
-            this.pictureBoxA.Location = new System.Drawing.Point(6, 15);
-            this.pictureBoxA.Name = "pictureBoxA";
-            this.pictureBoxA.Size = new System.Drawing.Size(32, 32);
-            this.pictureBoxA.TabIndex = 14;
-            this.pictureBoxA.TabStop = false;
+            this.imLogo.BackColor = System.Drawing.Color.Transparent;
+            this.imLogo.Location = new System.Drawing.Point(6, 15);
+            this.imLogo.Name = "imLogo";
+            this.imLogo.Size = new System.Drawing.Size(32, 32);
+            this.imLogo.TabIndex = 14;
+            this.imLogo.TabStop = false;
             // 
             // openFileDialog
             // 
@@ -320,7 +320,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             this.tpGeneral.Controls.Add(this.txtDomain);
             this.tpGeneral.Controls.Add(this.lblDomain);
             this.tpGeneral.Controls.Add(this.cbConnectAnywayMode);
-            this.tpGeneral.Controls.Add(this.pictureBoxA);
+            this.tpGeneral.Controls.Add(this.imLogo);
             this.tpGeneral.Controls.Add(this.cbDigitalCertificateAnswer);
             this.tpGeneral.Controls.Add(this.lblHost);
             this.tpGeneral.Controls.Add(this.chkDigitalCertificateAnswer);
@@ -584,7 +584,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             this.Controls.Add(this.tabControl);
             this.Name = "CiscoAnyConnectVPNEditor";
             this.Size = new System.Drawing.Size(543, 395);
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBoxA)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.imLogo)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.numWaitDelay)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.numGroupNumber)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.numWaitPriorCredential)).EndInit();
@@ -602,7 +602,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
         
         #endregion
 
-        private System.Windows.Forms.PictureBox pictureBoxA;
+        private System.Windows.Forms.PictureBox imLogo;
         private System.Windows.Forms.Label lblHost;
         private System.Windows.Forms.TextBox txtHost;
         private System.Windows.Forms.OpenFileDialog openFileDialog;

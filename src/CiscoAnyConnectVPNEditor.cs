@@ -13,7 +13,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
         {
             InitializeComponent();
 
-            pictureBoxA.Image = Resources.CiscoAnyConnectVPNLarge;
+            imLogo.Image = Resources.CiscoAnyConnectVPNLarge;
             butPassword.Image = AddOnServices.GetResourceImage("ViewSmall");
 
             // The designer fills this list with "y" and "n"; they are replaced here by localized

@@ -12,7 +12,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
         public FECSecureIPSecEditor() : base()
         {
             InitializeComponent();
-            pictureBoxA.Image = Resources.FECSecureIPSecLarge;
+            imLogo.Image = Resources.FECSecureIPSecLarge;
 			butPassword.Image = AddOnServices.GetResourceImage("ViewSmall");
         }
 

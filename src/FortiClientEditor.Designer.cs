@@ -29,10 +29,10 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
         private void InitializeComponent()
         {
             this.imLogo = new System.Windows.Forms.PictureBox();
-            this.groupBoxA = new System.Windows.Forms.GroupBox();
+            this.gbFortiClient = new System.Windows.Forms.GroupBox();
             this.cbTunnel = new System.Windows.Forms.ComboBox();
             this.lblTunnel = new System.Windows.Forms.Label();
-            this.groupBoxB = new System.Windows.Forms.GroupBox();
+            this.gbFortiSSL = new System.Windows.Forms.GroupBox();
             this.lblPort = new System.Windows.Forms.Label();
             this.numHostPort = new System.Windows.Forms.NumericUpDown();
             this.lblHost = new System.Windows.Forms.Label();
@@ -56,8 +56,8 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             this.chkUseTaskKillToDisconnect = new System.Windows.Forms.CheckBox();
             this.chkIgnoreServerCertificateWarning = new System.Windows.Forms.CheckBox();
             ((System.ComponentModel.ISupportInitialize)(this.imLogo)).BeginInit();
-            this.groupBoxA.SuspendLayout();
-            this.groupBoxB.SuspendLayout();
+            this.gbFortiClient.SuspendLayout();
+            this.gbFortiSSL.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.numHostPort)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.numWaitDelay)).BeginInit();
             this.SuspendLayout();
@@ -71,15 +71,15 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             this.imLogo.TabIndex = 14;
             this.imLogo.TabStop = false;
             // 
-            // groupBoxA
+            // gbFortiClient
             // 
-            this.groupBoxA.Controls.Add(this.cbTunnel);
-            this.groupBoxA.Controls.Add(this.lblTunnel);
-            this.groupBoxA.Location = new System.Drawing.Point(56, 36);
-            this.groupBoxA.Name = "groupBoxA";
-            this.groupBoxA.Size = new System.Drawing.Size(395, 58);
-            this.groupBoxA.TabIndex = 1;
-            this.groupBoxA.TabStop = false;
+            this.gbFortiClient.Controls.Add(this.cbTunnel);
+            this.gbFortiClient.Controls.Add(this.lblTunnel);
+            this.gbFortiClient.Location = new System.Drawing.Point(56, 36);
+            this.gbFortiClient.Name = "gbFortiClient";
+            this.gbFortiClient.Size = new System.Drawing.Size(395, 58);
+            this.gbFortiClient.TabIndex = 1;
+            this.gbFortiClient.TabStop = false;
             // 
             // cbTunnel
             // 
@@ -98,19 +98,19 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             this.lblTunnel.TabIndex = 23;
             this.lblTunnel.Text = "Tunnel";
             // 
-            // groupBoxB
+            // gbFortiSSL
             // 
-            this.groupBoxB.Controls.Add(this.lblPort);
-            this.groupBoxB.Controls.Add(this.numHostPort);
-            this.groupBoxB.Controls.Add(this.lblHost);
-            this.groupBoxB.Controls.Add(this.txtHost);
-            this.groupBoxB.Controls.Add(this.cbSessionName);
-            this.groupBoxB.Controls.Add(this.lblSessionName);
-            this.groupBoxB.Location = new System.Drawing.Point(56, 123);
-            this.groupBoxB.Name = "groupBoxB";
-            this.groupBoxB.Size = new System.Drawing.Size(395, 92);
-            this.groupBoxB.TabIndex = 3;
-            this.groupBoxB.TabStop = false;
+            this.gbFortiSSL.Controls.Add(this.lblPort);
+            this.gbFortiSSL.Controls.Add(this.numHostPort);
+            this.gbFortiSSL.Controls.Add(this.lblHost);
+            this.gbFortiSSL.Controls.Add(this.txtHost);
+            this.gbFortiSSL.Controls.Add(this.cbSessionName);
+            this.gbFortiSSL.Controls.Add(this.lblSessionName);
+            this.gbFortiSSL.Location = new System.Drawing.Point(56, 123);
+            this.gbFortiSSL.Name = "gbFortiSSL";
+            this.gbFortiSSL.Size = new System.Drawing.Size(395, 92);
+            this.gbFortiSSL.TabIndex = 3;
+            this.gbFortiSSL.TabStop = false;
             // 
             // lblPort
             // 
@@ -346,16 +346,16 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             this.Controls.Add(this.lblUserName);
             this.Controls.Add(this.rbFortiSSL);
             this.Controls.Add(this.rbFortiClient);
-            this.Controls.Add(this.groupBoxB);
-            this.Controls.Add(this.groupBoxA);
+            this.Controls.Add(this.gbFortiSSL);
+            this.Controls.Add(this.gbFortiClient);
             this.Controls.Add(this.imLogo);
             this.Name = "FortiClientEditor";
             this.Size = new System.Drawing.Size(636, 372);
             ((System.ComponentModel.ISupportInitialize)(this.imLogo)).EndInit();
-            this.groupBoxA.ResumeLayout(false);
-            this.groupBoxA.PerformLayout();
-            this.groupBoxB.ResumeLayout(false);
-            this.groupBoxB.PerformLayout();
+            this.gbFortiClient.ResumeLayout(false);
+            this.gbFortiClient.PerformLayout();
+            this.gbFortiSSL.ResumeLayout(false);
+            this.gbFortiSSL.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.numHostPort)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.numWaitDelay)).EndInit();
             this.ResumeLayout(false);
@@ -366,10 +366,10 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
         #endregion
 
         private System.Windows.Forms.PictureBox imLogo;
-        private System.Windows.Forms.GroupBox groupBoxA;
+        private System.Windows.Forms.GroupBox gbFortiClient;
         private System.Windows.Forms.ComboBox cbTunnel;
         private System.Windows.Forms.Label lblTunnel;
-        private System.Windows.Forms.GroupBox groupBoxB;
+        private System.Windows.Forms.GroupBox gbFortiSSL;
         private System.Windows.Forms.RadioButton rbFortiClient;
         private System.Windows.Forms.RadioButton rbFortiSSL;
         private System.Windows.Forms.ComboBox cbSessionName;

@@ -31,7 +31,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             this.lblOpeningArguments = new System.Windows.Forms.Label();
             this.txtExecutableFileName = new System.Windows.Forms.TextBox();
             this.lblExecutable = new System.Windows.Forms.Label();
-            this.pictureBoxA = new System.Windows.Forms.PictureBox();
+            this.imVPNDetails = new System.Windows.Forms.PictureBox();
             this.butApplication = new System.Windows.Forms.Button();
             this.openFileDialog = new System.Windows.Forms.OpenFileDialog();
             this.lblClosingArguments = new System.Windows.Forms.Label();
@@ -52,12 +52,12 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             this.gbVPNDetails = new System.Windows.Forms.GroupBox();
             this.txtOpenArguments = new System.Windows.Forms.TextBox();
             this.txtCloseArguments = new System.Windows.Forms.TextBox();
-            this.pictureBoxB = new System.Windows.Forms.PictureBox();
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBoxA)).BeginInit();
+            this.imCredentials = new System.Windows.Forms.PictureBox();
+            ((System.ComponentModel.ISupportInitialize)(this.imVPNDetails)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.numWaitInterval)).BeginInit();
             this.gbCredentials.SuspendLayout();
             this.gbVPNDetails.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBoxB)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.imCredentials)).BeginInit();
             this.SuspendLayout();
             // 
             // lblOpeningArguments
@@ -87,14 +87,14 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             this.lblExecutable.TabIndex = 2;
             this.lblExecutable.Text = "Executable";
             // 
-            // pictureBoxA
+            // imVPNDetails
             // 
-            this.pictureBoxA.BackColor = System.Drawing.Color.Transparent;
-            this.pictureBoxA.Location = new System.Drawing.Point(16, 16);
-            this.pictureBoxA.Name = "pictureBoxA";
-            this.pictureBoxA.Size = new System.Drawing.Size(32, 32);
-            this.pictureBoxA.TabIndex = 14;
-            this.pictureBoxA.TabStop = false;
+            this.imVPNDetails.BackColor = System.Drawing.Color.Transparent;
+            this.imVPNDetails.Location = new System.Drawing.Point(16, 16);
+            this.imVPNDetails.Name = "imVPNDetails";
+            this.imVPNDetails.Size = new System.Drawing.Size(32, 32);
+            this.imVPNDetails.TabIndex = 14;
+            this.imVPNDetails.TabStop = false;
             // 
             // butApplication
             // 
@@ -293,38 +293,38 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             this.txtCloseArguments.Size = new System.Drawing.Size(332, 20);
             this.txtCloseArguments.TabIndex = 31;
             // 
-            // pictureBoxB
+            // imCredentials
             // 
-            this.pictureBoxB.BackColor = System.Drawing.Color.Transparent;
-            this.pictureBoxB.Location = new System.Drawing.Point(16, 173);
-            this.pictureBoxB.Name = "pictureBoxB";
-            this.pictureBoxB.Size = new System.Drawing.Size(32, 32);
-            this.pictureBoxB.TabIndex = 15;
-            this.pictureBoxB.TabStop = false;
+            this.imCredentials.BackColor = System.Drawing.Color.Transparent;
+            this.imCredentials.Location = new System.Drawing.Point(16, 173);
+            this.imCredentials.Name = "imCredentials";
+            this.imCredentials.Size = new System.Drawing.Size(32, 32);
+            this.imCredentials.TabIndex = 15;
+            this.imCredentials.TabStop = false;
             // 
             // GenericVPNEditor
             // 
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
-            this.Controls.Add(this.pictureBoxB);
+            this.Controls.Add(this.imCredentials);
             this.Controls.Add(this.gbVPNDetails);
             this.Controls.Add(this.gbCredentials);
-            this.Controls.Add(this.pictureBoxA);
+            this.Controls.Add(this.imVPNDetails);
             this.Name = "GenericVPNEditor";
             this.Size = new System.Drawing.Size(584, 288);
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBoxA)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.imVPNDetails)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.numWaitInterval)).EndInit();
             this.gbCredentials.ResumeLayout(false);
             this.gbCredentials.PerformLayout();
             this.gbVPNDetails.ResumeLayout(false);
             this.gbVPNDetails.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBoxB)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.imCredentials)).EndInit();
             this.ResumeLayout(false);
 
         }
 
         #endregion
 
-        private System.Windows.Forms.PictureBox pictureBoxA;
+        private System.Windows.Forms.PictureBox imVPNDetails;
         private System.Windows.Forms.TextBox txtExecutableFileName;
         private System.Windows.Forms.Label lblExecutable;
         private System.Windows.Forms.Label lblOpeningArguments;
@@ -347,7 +347,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
         private System.Windows.Forms.GroupBox gbVPNDetails;
         private System.Windows.Forms.TextBox txtOpenArguments;
         private System.Windows.Forms.TextBox txtCloseArguments;
-        private System.Windows.Forms.PictureBox pictureBoxB;
+        private System.Windows.Forms.PictureBox imCredentials;
         private System.Windows.Forms.Label lblTheseInParameters;
     }
 }

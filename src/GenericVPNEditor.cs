@@ -18,8 +18,8 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
         public GenericVPNEditor()
         {
             InitializeComponent();
-            pictureBoxA.Image = AddOnServices.GetResourceImage("RibbonVPNLarge");
-            pictureBoxB.Image = AddOnServices.GetResourceImage("RibbonCredentialsLarge");
+            imVPNDetails.Image = AddOnServices.GetResourceImage("RibbonVPNLarge");
+            imCredentials.Image = AddOnServices.GetResourceImage("RibbonCredentialsLarge");
             butPassword.Image = AddOnServices.GetResourceImage("ViewSmall");
         }
 

@@ -7,7 +7,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 	public class JuniperJunosPulseEditor : System.Windows.Forms.UserControl, IVPNEditorUserControl3, IVPNEditorUserControl2, IVPNEditorUserControl
 	{
 		private SessionAddOnEditMode mode;
-		private System.Windows.Forms.PictureBox pictureBoxA;
+		private System.Windows.Forms.PictureBox imLogo;
         private System.Windows.Forms.Label lblPassword;
         private Daldevel.RemoteDesktopManager.AddOn.Controls.PasswordTextBox txtPassword;
 		private System.Windows.Forms.TextBox txtUserName;
@@ -35,7 +35,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             InitializeComponent();
             
 
-            pictureBoxA.Image = Resources.JuniperJunosPulseLarge;
+            imLogo.Image = Resources.JuniperJunosPulseLarge;
             butPassword.Image = AddOnServices.GetResourceImage("ViewSmall");
             butRealm.Image = AddOnServices.GetResourceImage("ViewSmall");
             butCertificate.Image = AddOnServices.GetResourceImage("ViewSmall");
@@ -175,7 +175,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             this.lblUserName = new System.Windows.Forms.Label();
             this.lblHost = new System.Windows.Forms.Label();
             this.txtHost = new System.Windows.Forms.TextBox();
-            this.pictureBoxA = new System.Windows.Forms.PictureBox();
+            this.imLogo = new System.Windows.Forms.PictureBox();
             this.lblRealm = new System.Windows.Forms.Label();
             this.lblDSID = new System.Windows.Forms.Label();
             this.lblCertificate = new System.Windows.Forms.Label();
@@ -192,7 +192,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             this.lblTimeoutSec = new System.Windows.Forms.Label();
             this.lblWaitDelay = new System.Windows.Forms.Label();
             this.numWaitDelay = new System.Windows.Forms.NumericUpDown();
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBoxA)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.imLogo)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.numTimeout)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.numWaitDelay)).BeginInit();
             this.SuspendLayout();
@@ -238,14 +238,14 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             this.txtHost.Size = new System.Drawing.Size(215, 20);
             this.txtHost.TabIndex = 1;
             // 
-            // pictureBoxA
+            // imLogo
             // 
-            this.pictureBoxA.BackColor = System.Drawing.Color.Transparent;
-            this.pictureBoxA.Location = new System.Drawing.Point(16, 16);
-            this.pictureBoxA.Name = "pictureBoxA";
-            this.pictureBoxA.Size = new System.Drawing.Size(32, 32);
-            this.pictureBoxA.TabIndex = 14;
-            this.pictureBoxA.TabStop = false;
+            this.imLogo.BackColor = System.Drawing.Color.Transparent;
+            this.imLogo.Location = new System.Drawing.Point(16, 16);
+            this.imLogo.Name = "imLogo";
+            this.imLogo.Size = new System.Drawing.Size(32, 32);
+            this.imLogo.TabIndex = 14;
+            this.imLogo.TabStop = false;
             // 
             // lblRealm
             // 
@@ -434,12 +434,12 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             this.Controls.Add(this.txtPassword);
             this.Controls.Add(this.txtHost);
             this.Controls.Add(this.txtUserName);
-            this.Controls.Add(this.pictureBoxA);
+            this.Controls.Add(this.imLogo);
             this.Controls.Add(this.lblUserName);
             this.Controls.Add(this.lblHost);
             this.Name = "JuniperJunosPulseEditor";
             this.Size = new System.Drawing.Size(404, 245);
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBoxA)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.imLogo)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.numTimeout)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.numWaitDelay)).EndInit();
             this.ResumeLayout(false);

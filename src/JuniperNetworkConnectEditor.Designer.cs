@@ -3,7 +3,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
     partial class JuniperNetworkConnectEditor
     {
         private System.ComponentModel.IContainer components = null;
-        private System.Windows.Forms.PictureBox pictureBoxA;
+        private System.Windows.Forms.PictureBox imLogo;
         private System.Windows.Forms.Label lblPassword;
         private Daldevel.RemoteDesktopManager.AddOn.Controls.PasswordTextBox txtPassword;
         private System.Windows.Forms.TextBox txtUserName;
@@ -40,7 +40,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             this.lblUserName = new System.Windows.Forms.Label();
             this.lblHost = new System.Windows.Forms.Label();
             this.txtHost = new System.Windows.Forms.TextBox();
-            this.pictureBoxA = new System.Windows.Forms.PictureBox();
+            this.imLogo = new System.Windows.Forms.PictureBox();
             this.lblRealm = new System.Windows.Forms.Label();
             this.lblDSID = new System.Windows.Forms.Label();
             this.lblCertificate = new System.Windows.Forms.Label();
@@ -55,7 +55,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             this.chkShowCommandLine = new System.Windows.Forms.CheckBox();
             this.lblWaitDelay = new System.Windows.Forms.Label();
             this.numWaitDelay = new System.Windows.Forms.NumericUpDown();
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBoxA)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.imLogo)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.numWaitDelay)).BeginInit();
             this.SuspendLayout();
             this.lblPassword.AutoSize = true;
@@ -84,12 +84,12 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             this.txtHost.Name = "txtHost";
             this.txtHost.Size = new System.Drawing.Size(215, 20);
             this.txtHost.TabIndex = 1;
-            this.pictureBoxA.BackColor = System.Drawing.Color.Transparent;
-            this.pictureBoxA.Location = new System.Drawing.Point(16, 16);
-            this.pictureBoxA.Name = "pictureBoxA";
-            this.pictureBoxA.Size = new System.Drawing.Size(32, 32);
-            this.pictureBoxA.TabIndex = 14;
-            this.pictureBoxA.TabStop = false;
+            this.imLogo.BackColor = System.Drawing.Color.Transparent;
+            this.imLogo.Location = new System.Drawing.Point(16, 16);
+            this.imLogo.Name = "imLogo";
+            this.imLogo.Size = new System.Drawing.Size(32, 32);
+            this.imLogo.TabIndex = 14;
+            this.imLogo.TabStop = false;
             this.lblRealm.AutoSize = true;
             this.lblRealm.Location = new System.Drawing.Point(64, 96);
             this.lblRealm.Name = "lblRealm";
@@ -196,12 +196,12 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             this.Controls.Add(this.txtPassword);
             this.Controls.Add(this.txtHost);
             this.Controls.Add(this.txtUserName);
-            this.Controls.Add(this.pictureBoxA);
+            this.Controls.Add(this.imLogo);
             this.Controls.Add(this.lblUserName);
             this.Controls.Add(this.lblHost);
             this.Name = "JuniperNetworkConnectEditor";
             this.Size = new System.Drawing.Size(404, 220);
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBoxA)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.imLogo)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.numWaitDelay)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();

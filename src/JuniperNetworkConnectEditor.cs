@@ -24,7 +24,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
         {
             InitializeComponent();
 
-            pictureBoxA.Image = Resources.JuniperNetworkConnectLarge;
+            imLogo.Image = Resources.JuniperNetworkConnectLarge;
 
             butPassword.Image = AddOnServices.GetResourceImage("ViewSmall");
             butRealm.Image = AddOnServices.GetResourceImage("ViewSmall");

@@ -3,7 +3,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
     partial class JuniperVPNEditor
     {
         private System.ComponentModel.IContainer components = null;
-        private System.Windows.Forms.PictureBox pictureBoxA;
+        private System.Windows.Forms.PictureBox imLogo;
         private System.Windows.Forms.TextBox txtConnectionName;
         private System.Windows.Forms.Label lblConnectionName;
         private System.Windows.Forms.Label lblGroupName;
@@ -30,14 +30,14 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             this.lblConnectionName = new System.Windows.Forms.Label();
             this.lblGroupName = new System.Windows.Forms.Label();
             this.txtGroupName = new System.Windows.Forms.TextBox();
-            this.pictureBoxA = new System.Windows.Forms.PictureBox();
+            this.imLogo = new System.Windows.Forms.PictureBox();
             this.chkIsSilent = new System.Windows.Forms.CheckBox();
             this.numWaitInterval = new System.Windows.Forms.NumericUpDown();
             this.lblWaitInterval = new System.Windows.Forms.Label();
             this.lblSec = new System.Windows.Forms.Label();
             this.lblWaitDelay = new System.Windows.Forms.Label();
             this.numWaitDelay = new System.Windows.Forms.NumericUpDown();
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBoxA)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.imLogo)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.numWaitInterval)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.numWaitDelay)).BeginInit();
             this.SuspendLayout();
@@ -61,12 +61,12 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             this.txtGroupName.Name = "txtGroupName";
             this.txtGroupName.Size = new System.Drawing.Size(215, 20);
             this.txtGroupName.TabIndex = 21;
-            this.pictureBoxA.BackColor = System.Drawing.Color.Transparent;
-            this.pictureBoxA.Location = new System.Drawing.Point(16, 16);
-            this.pictureBoxA.Name = "pictureBoxA";
-            this.pictureBoxA.Size = new System.Drawing.Size(32, 32);
-            this.pictureBoxA.TabIndex = 14;
-            this.pictureBoxA.TabStop = false;
+            this.imLogo.BackColor = System.Drawing.Color.Transparent;
+            this.imLogo.Location = new System.Drawing.Point(16, 16);
+            this.imLogo.Name = "imLogo";
+            this.imLogo.Size = new System.Drawing.Size(32, 32);
+            this.imLogo.TabIndex = 14;
+            this.imLogo.TabStop = false;
             this.chkIsSilent.AutoSize = true;
             this.chkIsSilent.Checked = true;
             this.chkIsSilent.CheckState = System.Windows.Forms.CheckState.Checked;
@@ -113,12 +113,12 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             this.Controls.Add(this.chkIsSilent);
             this.Controls.Add(this.txtGroupName);
             this.Controls.Add(this.txtConnectionName);
-            this.Controls.Add(this.pictureBoxA);
+            this.Controls.Add(this.imLogo);
             this.Controls.Add(this.lblConnectionName);
             this.Controls.Add(this.lblGroupName);
             this.Name = "JuniperVPNEditor";
             this.Size = new System.Drawing.Size(404, 160);
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBoxA)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.imLogo)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.numWaitInterval)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.numWaitDelay)).EndInit();
             this.ResumeLayout(false);

@@ -19,7 +19,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
         {
             InitializeComponent();
 
-            pictureBoxA.Image = Resources.JuniperVPNLarge;
+            imLogo.Image = Resources.JuniperVPNLarge;
         }
 
         /// <summary>

@@ -16,7 +16,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
         private SessionAddOnEditMode mode;
         #region Controls
 
-        private System.Windows.Forms.PictureBox pictureBoxA;
+        private System.Windows.Forms.PictureBox imLogo;
         private System.Windows.Forms.Label lblPassword;
         private Daldevel.RemoteDesktopManager.AddOn.Controls.PasswordTextBox txtPassword;
         private System.Windows.Forms.TextBox txtUserName;
@@ -48,7 +48,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
         {
             InitializeComponent();
 
-            pictureBoxA.Image = Resources.JuniperWSAMLarge;
+            imLogo.Image = Resources.JuniperWSAMLarge;
 
             this.butPassword.Image = AddOnServices.GetResourceImage("ViewSmall");
             this.butRealm.Image = AddOnServices.GetResourceImage("ViewSmall");
@@ -207,7 +207,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             this.lblUserName = new System.Windows.Forms.Label();
             this.lblHost = new System.Windows.Forms.Label();
             this.txtHost = new System.Windows.Forms.TextBox();
-            this.pictureBoxA = new System.Windows.Forms.PictureBox();
+            this.imLogo = new System.Windows.Forms.PictureBox();
             this.lblRealm = new System.Windows.Forms.Label();
             this.lblCertificate = new System.Windows.Forms.Label();
             this.txtCertificate = new Daldevel.RemoteDesktopManager.AddOn.Controls.PasswordTextBox();
@@ -222,7 +222,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             this.chkAllowVariables = new System.Windows.Forms.CheckBox();
             this.txtCertificateWithVariables = new System.Windows.Forms.TextBox();
             this.lblTheCertificateWillBeSavedInClearTextIfYouAllowVariables = new System.Windows.Forms.Label();
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBoxA)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.imLogo)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.numWaitDelay)).BeginInit();
             this.SuspendLayout();
             // 
@@ -267,14 +267,14 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             this.txtHost.Size = new System.Drawing.Size(215, 20);
             this.txtHost.TabIndex = 1;
             // 
-            // pictureBoxA
+            // imLogo
             // 
-            this.pictureBoxA.BackColor = System.Drawing.Color.Transparent;
-            this.pictureBoxA.Location = new System.Drawing.Point(16, 16);
-            this.pictureBoxA.Name = "pictureBoxA";
-            this.pictureBoxA.Size = new System.Drawing.Size(32, 32);
-            this.pictureBoxA.TabIndex = 14;
-            this.pictureBoxA.TabStop = false;
+            this.imLogo.BackColor = System.Drawing.Color.Transparent;
+            this.imLogo.Location = new System.Drawing.Point(16, 16);
+            this.imLogo.Name = "imLogo";
+            this.imLogo.Size = new System.Drawing.Size(32, 32);
+            this.imLogo.TabIndex = 14;
+            this.imLogo.TabStop = false;
             // 
             // lblRealm
             // 
@@ -429,12 +429,12 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             this.Controls.Add(this.txtPassword);
             this.Controls.Add(this.txtHost);
             this.Controls.Add(this.txtUserName);
-            this.Controls.Add(this.pictureBoxA);
+            this.Controls.Add(this.imLogo);
             this.Controls.Add(this.lblUserName);
             this.Controls.Add(this.lblHost);
             this.Name = "JuniperWSAMEditor";
             this.Size = new System.Drawing.Size(534, 287);
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBoxA)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.imLogo)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.numWaitDelay)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();

@@ -16,7 +16,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
     {
         private IContainer components = null;
         private SessionAddOnEditMode mode;
-        private PictureBox pictureBoxA;
+        private PictureBox imLogo;
         private Label lblPassword;
         private PasswordTextBox txtPassword;
         private TextBox txtUserName;
@@ -30,7 +30,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
         public NCPSecureEntryEditor()
         {
             this.InitializeComponent();
-            this.pictureBoxA.Image = Resources.NCPSecureEntryLarge;
+            this.imLogo.Image = Resources.NCPSecureEntryLarge;
             this.butPassword.Image = AddOnServices.GetResourceImage("ViewSmall");
         }
 
@@ -145,11 +145,11 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             this.lblUserName = new Label();
             this.lblProfileName = new Label();
             this.txtProfileName = new TextBox();
-            this.pictureBoxA = new PictureBox();
+            this.imLogo = new PictureBox();
             this.butPassword = new Button();
             this.lblWaitDelay = new Label();
             this.numWaitDelay = new NumericUpDown();
-            ((ISupportInitialize)(this.pictureBoxA)).BeginInit();
+            ((ISupportInitialize)(this.imLogo)).BeginInit();
             ((ISupportInitialize)(this.numWaitDelay)).BeginInit();
             this.SuspendLayout();
             // 
@@ -202,14 +202,14 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             this.txtProfileName.Size = new Size(215, 20);
             this.txtProfileName.TabIndex = 1;
             // 
-            // pictureBoxA
+            // imLogo
             // 
-            this.pictureBoxA.BackColor = Color.Transparent;
-            this.pictureBoxA.Location = new Point(16, 16);
-            this.pictureBoxA.Name = "pictureBoxA";
-            this.pictureBoxA.Size = new Size(32, 32);
-            this.pictureBoxA.TabIndex = 14;
-            this.pictureBoxA.TabStop = false;
+            this.imLogo.BackColor = Color.Transparent;
+            this.imLogo.Location = new Point(16, 16);
+            this.imLogo.Name = "imLogo";
+            this.imLogo.Size = new Size(32, 32);
+            this.imLogo.TabIndex = 14;
+            this.imLogo.TabStop = false;
             // 
             // butPassword
             // 
@@ -249,12 +249,12 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             this.Controls.Add(this.txtPassword);
             this.Controls.Add(this.txtProfileName);
             this.Controls.Add(this.txtUserName);
-            this.Controls.Add(this.pictureBoxA);
+            this.Controls.Add(this.imLogo);
             this.Controls.Add(this.lblUserName);
             this.Controls.Add(this.lblProfileName);
             this.Name = "NCPSecureEntryEditor";
             this.Size = new Size(404, 134);
-            ((ISupportInitialize)(this.pictureBoxA)).EndInit();
+            ((ISupportInitialize)(this.imLogo)).EndInit();
             ((ISupportInitialize)(this.numWaitDelay)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();

@@ -17,7 +17,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
     {
         private IContainer components = null;
         private SessionAddOnEditMode mode;
-        private PictureBox pictureBoxA;
+        private PictureBox imLogo;
         private TextBox txtDomain;
         private Label lblDomain;
         private Label lblPassword;
@@ -34,7 +34,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
         public SonicWallNetExtenderEditor()
         {
             this.InitializeComponent();
-            this.pictureBoxA.Image = Resources.SonicWallNetExtenderLarge;
+            this.imLogo.Image = Resources.SonicWallNetExtenderLarge;
             this.butPassword.Image = AddOnServices.GetResourceImage("ViewSmall");
         }
 
@@ -151,12 +151,12 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             this.txtServer = new TextBox();
             this.txtDomain = new TextBox();
             this.lblDomain = new Label();
-            this.pictureBoxA = new PictureBox();
+            this.imLogo = new PictureBox();
             this.butPassword = new Button();
             this.lblWaitDelay = new Label();
             this.numWaitDelay = new NumericUpDown();
             this.chkAutomaticallyAcceptCertificate = new CheckBox();
-            ((ISupportInitialize)(this.pictureBoxA)).BeginInit();
+            ((ISupportInitialize)(this.imLogo)).BeginInit();
             ((ISupportInitialize)(this.numWaitDelay)).BeginInit();
             this.SuspendLayout();
             // 
@@ -225,14 +225,14 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             this.lblDomain.TabIndex = 6;
             this.lblDomain.Text = "Domain";
             // 
-            // pictureBoxA
+            // imLogo
             // 
-            this.pictureBoxA.BackColor = Color.Transparent;
-            this.pictureBoxA.Location = new Point(16, 16);
-            this.pictureBoxA.Name = "pictureBoxA";
-            this.pictureBoxA.Size = new Size(32, 32);
-            this.pictureBoxA.TabIndex = 14;
-            this.pictureBoxA.TabStop = false;
+            this.imLogo.BackColor = Color.Transparent;
+            this.imLogo.Location = new Point(16, 16);
+            this.imLogo.Name = "imLogo";
+            this.imLogo.Size = new Size(32, 32);
+            this.imLogo.TabIndex = 14;
+            this.imLogo.TabStop = false;
             // 
             // butPassword
             // 
@@ -283,14 +283,14 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             this.Controls.Add(this.txtPassword);
             this.Controls.Add(this.txtServer);
             this.Controls.Add(this.txtUserName);
-            this.Controls.Add(this.pictureBoxA);
+            this.Controls.Add(this.imLogo);
             this.Controls.Add(this.lblUserName);
             this.Controls.Add(this.lblDomain);
             this.Controls.Add(this.lblServer);
             this.Controls.Add(this.txtDomain);
             this.Name = "SonicWallNetExtenderEditor";
             this.Size = new Size(404, 198);
-            ((ISupportInitialize)(this.pictureBoxA)).EndInit();
+            ((ISupportInitialize)(this.imLogo)).EndInit();
             ((ISupportInitialize)(this.numWaitDelay)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();

@@ -19,7 +19,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
         /// Stays Invalid until LoadInControls sets it.
         /// </summary>
         private SessionAddOnEditMode mode = SessionAddOnEditMode.Invalid;
-        private PictureBox pictureBoxA;
+        private PictureBox imLogo;
         private TextBox txtProfile;
         private Label lblProfile;
         private Label lblHost;
@@ -41,7 +41,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
         public TunnelierVPNEditor()
         {
             this.InitializeComponent();
-            this.pictureBoxA.Image = Resources.TunnelierVPNLarge;
+            this.imLogo.Image = Resources.TunnelierVPNLarge;
             this.butPassword.Image = AddOnServices.GetResourceImage("ViewSmall");
         }
 
@@ -158,7 +158,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             this.lblProfile = new Label();
             this.lblHost = new Label();
             this.txtHost = new TextBox();
-            this.pictureBoxA = new PictureBox();
+            this.imLogo = new PictureBox();
             this.chkLoginOnStartup = new CheckBox();
             this.numPort = new NumericUpDown();
             this.lblPort = new Label();
@@ -171,7 +171,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             this.openFileDialog = new OpenFileDialog();
             this.lblOptional = new Label();
             this.butPassword = new Button();
-            ((ISupportInitialize)(this.pictureBoxA)).BeginInit();
+            ((ISupportInitialize)(this.imLogo)).BeginInit();
             ((ISupportInitialize)(this.numPort)).BeginInit();
             this.SuspendLayout();
             // 
@@ -207,14 +207,14 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             this.txtHost.Size = new Size(215, 20);
             this.txtHost.TabIndex = 3;
             // 
-            // pictureBoxA
+            // imLogo
             // 
-            this.pictureBoxA.BackColor = Color.Transparent;
-            this.pictureBoxA.Location = new Point(16, 16);
-            this.pictureBoxA.Name = "pictureBoxA";
-            this.pictureBoxA.Size = new Size(32, 32);
-            this.pictureBoxA.TabIndex = 14;
-            this.pictureBoxA.TabStop = false;
+            this.imLogo.BackColor = Color.Transparent;
+            this.imLogo.Location = new Point(16, 16);
+            this.imLogo.Name = "imLogo";
+            this.imLogo.Size = new Size(32, 32);
+            this.imLogo.TabIndex = 14;
+            this.imLogo.TabStop = false;
             // 
             // chkLoginOnStartup
             // 
@@ -342,12 +342,12 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             this.Controls.Add(this.chkLoginOnStartup);
             this.Controls.Add(this.txtHost);
             this.Controls.Add(this.txtProfile);
-            this.Controls.Add(this.pictureBoxA);
+            this.Controls.Add(this.imLogo);
             this.Controls.Add(this.lblProfile);
             this.Controls.Add(this.lblHost);
             this.Name = "TunnelierVPNEditor";
             this.Size = new Size(548, 207);
-            ((ISupportInitialize)(this.pictureBoxA)).EndInit();
+            ((ISupportInitialize)(this.imLogo)).EndInit();
             ((ISupportInitialize)(this.numPort)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();

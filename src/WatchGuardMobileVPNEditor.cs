@@ -15,7 +15,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
         /// Stays Invalid until LoadInControls sets it.
         /// </summary>
         private SessionAddOnEditMode mode = SessionAddOnEditMode.Invalid;
-        private PictureBox pictureBoxA;
+        private PictureBox imLogo;
         private Label lblProfileName;
         private TextBox txtProfileName;
         private Label lblWaitDelay;
@@ -25,7 +25,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
         public WatchGuardMobileVPNEditor()
         {
             this.InitializeComponent();
-            this.pictureBoxA.Image = Resources.WatchGuardMobileVPNLarge;
+            this.imLogo.Image = Resources.WatchGuardMobileVPNLarge;
         }
 
         /// <summary>
@@ -100,10 +100,10 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
         {
             this.lblProfileName = new Label();
             this.txtProfileName = new TextBox();
-            this.pictureBoxA = new PictureBox();
+            this.imLogo = new PictureBox();
             this.lblWaitDelay = new Label();
             this.numWaitDelay = new NumericUpDown();
-            ((ISupportInitialize)(this.pictureBoxA)).BeginInit();
+            ((ISupportInitialize)(this.imLogo)).BeginInit();
             ((ISupportInitialize)(this.numWaitDelay)).BeginInit();
             this.SuspendLayout();
             // 
@@ -123,14 +123,14 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             this.txtProfileName.Size = new Size(215, 20);
             this.txtProfileName.TabIndex = 1;
             // 
-            // pictureBoxA
+            // imLogo
             // 
-            this.pictureBoxA.BackColor = Color.Transparent;
-            this.pictureBoxA.Location = new Point(16, 16);
-            this.pictureBoxA.Name = "pictureBoxA";
-            this.pictureBoxA.Size = new Size(32, 32);
-            this.pictureBoxA.TabIndex = 14;
-            this.pictureBoxA.TabStop = false;
+            this.imLogo.BackColor = Color.Transparent;
+            this.imLogo.Location = new Point(16, 16);
+            this.imLogo.Name = "imLogo";
+            this.imLogo.Size = new Size(32, 32);
+            this.imLogo.TabIndex = 14;
+            this.imLogo.TabStop = false;
             // 
             // lblWaitDelay
             // 
@@ -155,11 +155,11 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
             this.Controls.Add(this.lblWaitDelay);
             this.Controls.Add(this.numWaitDelay);
             this.Controls.Add(this.txtProfileName);
-            this.Controls.Add(this.pictureBoxA);
+            this.Controls.Add(this.imLogo);
             this.Controls.Add(this.lblProfileName);
             this.Name = "WatchGuardMobileVPNEditor";
             this.Size = new Size(404, 109);
-            ((ISupportInitialize)(this.pictureBoxA)).EndInit();
+            ((ISupportInitialize)(this.imLogo)).EndInit();
             ((ISupportInitialize)(this.numWaitDelay)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
