@@ -98,15 +98,15 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 			{
 				return null;
 			}
-			RegistryKey registryKey2 = null;
+			RegistryKey openedKey = null;
 			try
 			{
-				registryKey2 = registryKey.OpenSubKey(subKey);
-				if (registryKey2 == null)
+				openedKey = registryKey.OpenSubKey(subKey);
+				if (openedKey == null)
 				{
 					return null;
 				}
-				return registryKey2.GetValue(name, null);
+				return openedKey.GetValue(name, null);
 			}
 			catch
 			{
@@ -114,9 +114,9 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 			}
 			finally
 			{
-				if (registryKey2 != null)
+				if (openedKey != null)
 				{
-					registryKey2.Close();
+					openedKey.Close();
 				}
 			}
 		}
@@ -134,20 +134,20 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 				return null;
 			}
 			List<string> list = new List<string>();
-			RegistryKey registryKey2 = null;
+			RegistryKey openedKey = null;
 			try
 			{
-				registryKey2 = registryKey.OpenSubKey(subKey);
-				if (registryKey2 == null)
+				openedKey = registryKey.OpenSubKey(subKey);
+				if (openedKey == null)
 				{
 					return null;
 				}
-				string[] subKeyNames = registryKey2.GetSubKeyNames();
-				foreach (string text in subKeyNames)
+				string[] subKeyNames = openedKey.GetSubKeyNames();
+				foreach (string subKeyName in subKeyNames)
 				{
 					// Each lookup reopens from the root with the full child path, so it opens and
 					// closes its own key.
-					string stringValue = BarracudaNGNetworkVPNEditor.GetStringValue(registryKey, subKey + "\\" + text, "Description");
+					string stringValue = BarracudaNGNetworkVPNEditor.GetStringValue(registryKey, subKey + "\\" + subKeyName, "Description");
 					if (!string.IsNullOrEmpty(stringValue))
 					{
 						list.Add(stringValue);
@@ -160,9 +160,9 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 			}
 			finally
 			{
-				if (registryKey2 != null)
+				if (openedKey != null)
 				{
-					registryKey2.Close();
+					openedKey.Close();
 				}
 			}
 			return list.ToArray();
@@ -170,38 +170,36 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 
 		public bool CanSaveFromControls()
 		{
-			bool result;
 			// A profile name is required in every edit mode.
 			if (string.IsNullOrEmpty(this.cbProfileName.Text))
 			{
 				AddOnServices.ShowValidationMessage("The profile name is required!");
-				result = false;
+				return false;
 			}
 			else
 			{
-				result = true;
+				return true;
 			}
-			return result;
 		}
 
 		public void LoadInControls(string xml, SessionAddOnEditMode sessionMode)
 		{
 			this.mode = sessionMode;
 			BarracudaNGNetworkVPNConfiguration barracudaNGNetworkVPNConfiguration = BarracudaNGNetworkVPNConfiguration.FromXml(xml);
-			string text = barracudaNGNetworkVPNConfiguration.ProfileName;
-			if (!string.IsNullOrEmpty(text))
+			string profileName = barracudaNGNetworkVPNConfiguration.ProfileName;
+			if (!string.IsNullOrEmpty(profileName))
 			{
-				this.cbProfileName.Text = text;
+				this.cbProfileName.Text = profileName;
 			}
 			// When credentials come from the repository, the stored user name is not loaded; when
 			// the server password is always asked for, or comes from the repository, neither is
 			// the stored server password. Those fields keep whatever they already hold.
-			bool flag = barracudaNGNetworkVPNConfiguration.AlwaysAskForServerPassword || this.UseCredentialRepository;
+			bool skipServerPassword = barracudaNGNetworkVPNConfiguration.AlwaysAskForServerPassword || this.UseCredentialRepository;
 			if (!this.UseCredentialRepository)
 			{
 				this.txtUserName.Text = barracudaNGNetworkVPNConfiguration.UserName;
 			}
-			if (!flag)
+			if (!skipServerPassword)
 			{
 				this.txtServerPassword.Password = barracudaNGNetworkVPNConfiguration.ServerPassword;
 			}
@@ -213,7 +211,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 			this.chkHideVPN.Checked = barracudaNGNetworkVPNConfiguration.HideVPN;
 			// NumericUpDown throws if the stored delay falls outside its Minimum/Maximum range,
 			// which defaults to 0..100.
-			this.numWaitDelay.Value = (decimal)barracudaNGNetworkVPNConfiguration.WaitDelay;
+			this.numWaitDelay.Value = barracudaNGNetworkVPNConfiguration.WaitDelay;
 		}
 
 		public void RefreshVPNList()
@@ -285,14 +283,13 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 		/// </summary>
 		public void SetControlStates()
 		{
-			bool flag = this.UseCredentialRepository;
-			this.txtUserName.Enabled = !flag;
-			this.txtServerPassword.Enabled = (!this.chkAlwaysAskForServerPassword.Checked && !flag);
+			this.txtUserName.Enabled = !this.UseCredentialRepository;
+			this.txtServerPassword.Enabled = (!this.chkAlwaysAskForServerPassword.Checked && !this.UseCredentialRepository);
 			this.butServerPassword.Enabled = this.txtServerPassword.Enabled;
 			// The reveal buttons and the show-command box are hidden whenever revealing passwords
 			// is not allowed.
 			this.butServerPassword.Visible = PasswordTextBox.AllowRevealPassword;
-			this.chkAlwaysAskForServerPassword.Enabled = !flag;
+			this.chkAlwaysAskForServerPassword.Enabled = !this.UseCredentialRepository;
 			this.txtLocalPassword.Enabled = !this.chkAlwaysAskForLocalPassword.Checked;
 			this.butLocalPassword.Enabled = this.txtLocalPassword.Enabled;
 			this.butLocalPassword.Visible = PasswordTextBox.AllowRevealPassword;

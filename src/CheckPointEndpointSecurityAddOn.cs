@@ -85,30 +85,28 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 
 		public override bool Close(string vpnName, string parameters)
 		{
-			bool result;
 			// Returns false without launching anything when no installation path is configured.
 			if (!AddOnServices.EnsureConfiguredInstallationPath(APPLICATION_NAME))
 			{
-				result = false;
+				return false;
 			}
 			else
 			{
-				string text = AddOnServices.GetInstallationPath(APPLICATION_NAME);
-				text = Path.Combine(text, APPLICATION_EXECUTABLE);
-				if (!File.Exists(text))
+				string applicationPath = AddOnServices.GetInstallationPath(APPLICATION_NAME);
+				applicationPath = Path.Combine(applicationPath, APPLICATION_EXECUTABLE);
+				if (!File.Exists(applicationPath))
 				{
 					AddOnServices.ShowWarningMessage(Resources.MsgUnableToFindCheckPointEndpointSecurityVPNExecutable);
-					result = false;
+					return false;
 				}
 				else
 				{
 					// The argument string keeps its leading space. vpnName is not passed to the
 					// tool.
-					Process.Start(text, " disconnect")?.Dispose();
-					result = true;
+					Process.Start(applicationPath, " disconnect")?.Dispose();
+					return true;
 				}
 			}
-			return result;
 		}
 
 		public override IVPNEditorUserControl CreateEditor()
@@ -118,10 +116,9 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 
 		public override VPNOpenResult Open(string parameters)
 		{
-			VPNOpenResult result;
 			if (!AddOnServices.EnsureConfiguredInstallationPath(APPLICATION_NAME))
 			{
-				result = null;
+				return null;
 			}
 			else
 			{
@@ -165,16 +162,16 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 				// The executable is checked only after the arguments are built. If it is missing,
 				// a warning is shown and null is returned, the same result as an unconfigured
 				// path.
-				string text = AddOnServices.GetInstallationPath(APPLICATION_NAME);
-				text = Path.Combine(text, APPLICATION_EXECUTABLE);
-				if (!File.Exists(text))
+				string applicationPath = AddOnServices.GetInstallationPath(APPLICATION_NAME);
+				applicationPath = Path.Combine(applicationPath, APPLICATION_EXECUTABLE);
+				if (!File.Exists(applicationPath))
 				{
 					AddOnServices.ShowWarningMessage(Resources.MsgUnableToFindCheckPointEndpointSecurityVPNExecutable);
-					result = null;
+					return null;
 				}
 				else
 				{
-					Process.Start(text, processArgumentBuilder.ToString())?.Dispose();
+					Process.Start(applicationPath, processArgumentBuilder.ToString())?.Dispose();
 					// Processes pending UI messages before the optional wait so the window stays
 					// responsive.
 					Application.DoEvents();
@@ -184,10 +181,9 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 						// zero or less skips the wait.
 						AddOnServices.ShowWaitVPN(checkPointEndpointSecurityConfiguration.WaitDelay * 1000);
 					}
-					result = new VPNOpenResult(true, checkPointEndpointSecurityConfiguration.SiteName);
+					return new VPNOpenResult(true, checkPointEndpointSecurityConfiguration.SiteName);
 				}
 			}
-			return result;
 		}
 
 		/// <summary>

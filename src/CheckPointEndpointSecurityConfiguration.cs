@@ -184,33 +184,29 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 
 		public static CheckPointEndpointSecurityConfiguration FromXml(string parameters)
 		{
-			CheckPointEndpointSecurityConfiguration result;
 			// Null or empty input returns a default configuration instead of failing in
 			// deserialization.
 			if (string.IsNullOrEmpty(parameters))
 			{
-				result = new CheckPointEndpointSecurityConfiguration();
+				return new CheckPointEndpointSecurityConfiguration();
 			}
 			else
 			{
 				using (MemoryStream memoryStream = new MemoryStream(Encoding.UTF8.GetBytes(parameters)))
 				{
-					result = (CheckPointEndpointSecurityConfiguration)CheckPointEndpointSecurityConfiguration.Serializer.Deserialize(memoryStream);
+					return (CheckPointEndpointSecurityConfiguration)CheckPointEndpointSecurityConfiguration.Serializer.Deserialize(memoryStream);
 				}
 			}
-			return result;
 		}
 
 		public string ToXml()
 		{
-			string result;
 			using (MemoryStream memoryStream = new MemoryStream())
 			{
 				CheckPointEndpointSecurityConfiguration.Serializer.Serialize(memoryStream, this);
 				// Decoded as UTF-8 to match the encoding FromXml uses.
-				result = Encoding.UTF8.GetString(memoryStream.ToArray());
+				return Encoding.UTF8.GetString(memoryStream.ToArray());
 			}
-			return result;
 		}
 	}
 }

@@ -44,17 +44,17 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 		{
 			// Store the mode before loading.
 			mode = sessionMode;
-			var c = CheckPointVPN1SecureClientConfiguration.FromXml(xml);
+			var configuration = CheckPointVPN1SecureClientConfiguration.FromXml(xml);
 
-			txtProfileName.Text = c.ProfileName;
-			txtUserName.Text = c.UserName;
-			txtPassword.Password = c.Password;
-			txtCertificatePath.Text = c.CertificatePath;
-			txtCertificatePassword.Password = c.CertificatePassword;
-			chkDisplayDisconnectProgress.Checked = c.DisplayDisconnectProgress;
+			txtProfileName.Text = configuration.ProfileName;
+			txtUserName.Text = configuration.UserName;
+			txtPassword.Password = configuration.Password;
+			txtCertificatePath.Text = configuration.CertificatePath;
+			txtCertificatePassword.Password = configuration.CertificatePassword;
+			chkDisplayDisconnectProgress.Checked = configuration.DisplayDisconnectProgress;
 			// NumericUpDown throws if the value lies outside its Minimum and Maximum, which the
 			// designer leaves at 0 to 100, so a stored WaitDelay must stay in that range.
-			numWaitDelay.Value = c.WaitDelay;
+			numWaitDelay.Value = configuration.WaitDelay;
 		}
 
         public void RefreshVPNList()
@@ -63,7 +63,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 
 		public string SaveFromControls()
 		{
-			var c = new CheckPointVPN1SecureClientConfiguration
+			var configuration = new CheckPointVPN1SecureClientConfiguration
 						{
 				            ProfileName = txtProfileName.Text,
 				            UserName = txtUserName.Text,
@@ -74,7 +74,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 				            WaitDelay = (int)numWaitDelay.Value,
 			            };
 
-			return c.ToXml();
+			return configuration.ToXml();
 		}
 
 

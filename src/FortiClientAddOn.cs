@@ -107,10 +107,8 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 		public override string GetHost(string parameters)
 		#region Declaration 
 		{
-			FortiClientConfiguration configuration = null;
+			FortiClientConfiguration configuration = FortiClientConfiguration.FromXml(parameters);
 			string host = null;
-
-			configuration = FortiClientConfiguration.FromXml(parameters);
 
 			if (configuration != null)
 			{
@@ -123,10 +121,8 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 		public override string GetPassword(string parameters)
 		#region Declaration 
 		{
-			FortiClientConfiguration configuration = null;
+			FortiClientConfiguration configuration = FortiClientConfiguration.FromXml(parameters);
 			string password = null;
-
-			configuration = FortiClientConfiguration.FromXml(parameters);
 
 			if (configuration != null)
 			{
@@ -139,10 +135,8 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 		public override string GetUserName(string parameters)
 		#region Declaration 
 		{
-			FortiClientConfiguration configuration = null;
+			FortiClientConfiguration configuration = FortiClientConfiguration.FromXml(parameters);
 			string userName = null;
-
-			configuration = FortiClientConfiguration.FromXml(parameters);
 
 			if (configuration != null)
 			{
@@ -305,9 +299,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 		public override string SetHost(string parameters, string host)
 		#region Declaration 
 		{
-			FortiClientConfiguration configuration = null;
-
-			configuration = FortiClientConfiguration.FromXml(parameters);
+			FortiClientConfiguration configuration = FortiClientConfiguration.FromXml(parameters);
 
 			configuration.Host = host;
 
@@ -318,9 +310,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 		public override string SetPassword(string parameters, string password)
 		#region Declaration 
 		{
-			FortiClientConfiguration configuration = null;
-
-			configuration = FortiClientConfiguration.FromXml(parameters);
+			FortiClientConfiguration configuration = FortiClientConfiguration.FromXml(parameters);
 
 			configuration.Password = password;
 
@@ -331,9 +321,7 @@ namespace RemoteDesktopManager.AddOn.VPNAddOn
 		public override string SetUserName(string parameters, string userName)
 		#region Declaration 
 		{
-			FortiClientConfiguration configuration = null;
-
-			configuration = FortiClientConfiguration.FromXml(parameters);
+			FortiClientConfiguration configuration = FortiClientConfiguration.FromXml(parameters);
 
 			configuration.UserName = userName;
 
