@@ -3,7 +3,7 @@ using Xunit;
 
 namespace RemoteDesktopManager.AddOn.VPNAddOn.Tests
 {
-    public class TunnelierVPNAddonTests
+    public class TunnelierVPNAddOnTests
     {
         private static TunnelierVPNConfiguration Settings()
         {
